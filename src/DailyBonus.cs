@@ -1,0 +1,32 @@
+using System;
+using UnityEngine;
+using UnityEngine.UI;
+
+public class DailyBonus : MonoBehaviour {
+    public GameObject dailyBonus, likeToRateUs;
+    DateTime lastDatePlayed;
+    TimeSpan isDayPassed;
+    static bool likeToRateUsShown = false;
+
+    void Awake() {
+        if (PlayerPrefs.HasKey("LastDate")) {
+            lastDatePlayed = Convert.ToDateTime(PlayerPrefs.GetString("LastDate"));
+            if (lastDatePlayed != DateTime.Today) {
+                isDayPassed = DateTime.Today - lastDatePlayed;
+                if (Convert.ToInt16(isDayPassed.Days) > 0 && Convert.ToInt16(isDayPassed.Days) < 2) {
+                    dailyBonus.SetActive(true);
+                    ScoreSystem.coins += 2;
+                    ScoreSystem.Save();
+                    PlayerPrefs.SetString("LastDate", DateTime.Today.ToString());
+                }
+            }
+        } else {
+            PlayerPrefs.SetString("LastDate", DateTime.Today.ToString());
+        }
+        if (DateTime.Today.Day.ToString() == "10" && !PlayerPrefs.HasKey("likeToRateUsDone") && !likeToRateUsShown) {
+            likeToRateUsShown = true;
+            likeToRateUs.SetActive(true);
+        }
+
+    }
+}
