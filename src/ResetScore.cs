@@ -46,7 +46,7 @@ public class ResetScore : MonoBehaviour {
         Application.OpenURL("market://details?id=com.solsavel.filmquiz");
     }
 
-    void GetRank()
+    public void GetRank()
     {
         // Entries are added on every call, so a second call sends each leaderboard name twice.
         myleaderboard.Add("highScoreLeaderboard");

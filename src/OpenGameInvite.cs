@@ -1,0 +1,6 @@
+// An entry of the open challenges list, filled by ChallengeManager.
+public class OpenGameInvite : GameInvite {
+
+	// Set when the match comes from an open challenge rather than a friend's.
+	public static bool openMulti;
+}
