@@ -14,8 +14,7 @@ public static class Program
 
     public static int Main()
     {
-        EngineHost.Reset(Scenes.Build);
-        SceneManager.sceneLoaded += (scene, mode) => Scenes.Load(scene.name);
+        Scenes.Start();
         LoginUI login = Scenes.MainLogin();
         EngineHost.Run(1f);
         Console.WriteLine("Stars " + ScoreSystem.stars + ", coins " + ScoreSystem.coins + ", score " + ScoreSystem.score);

@@ -2,6 +2,7 @@
 // project's scripts as the scenes wire them in the engine. Used by the example and the tests.
 using System;
 using UnityEngine;
+using UnityEngine.SceneManagement;
 using UnityEngine.UI;
 
 public static class Scenes
@@ -12,6 +13,17 @@ public static class Scenes
         "Unit Results", "No Play", "FunFacts", "PreMultiplay", "Multiplay", "PrePlayOthers", "MultiOthersPlay",
         "CntdownPreMulti"
     };
+
+    static bool hooked;
+
+    /// <summary>Starts a fresh engine whose scenes are built here as they load.</summary>
+    public static void Start()
+    {
+        EngineHost.Reset(Build);
+        if (!hooked)
+            SceneManager.sceneLoaded += (scene, mode) => Load(scene.name);
+        hooked = true;
+    }
 
     /// <summary>Adds a component on a new object, wired before its Awake runs.</summary>
     public static T Add<T>(string name, Action<T> wire = null) where T : Component, new()

@@ -1,5 +1,4 @@
-// Stand-in for the GameSparks backend (the game's server): players, leaderboard entries and
-// challenges, kept in memory for this process. The host (tests) empties it with Backend.Reset().
+// Stand-in for the GameSparks backend (the game's server), in memory per process; Reset() is for tests.
 using System;
 using System.Collections.Generic;
 using System.Linq;
@@ -7,6 +6,7 @@ using GameSparks.Api.Responses;
 using GameSparks.Core;
 
 namespace GameSparks;
+
 public static class Backend
 {
     internal class Player
@@ -15,42 +15,44 @@ public static class Backend
         internal GSData ExternalIds => FbId == null ? new GSData() : new GSData().Set("FB", FbId);
     }
 
+    internal class Entry
+    {
+        internal string Board, Field;
+        internal Player Player;
+        internal long Value;
+    }
+
     internal class Challenge
     {
         internal string Id, ShortCode, Access;
         internal Player From;
         internal List<string> To;
         internal DateTime? End;
-        internal GSData ScriptData = new GSData();
+        internal GSData ScriptData = new();
     }
 
-    // Thrown while a request is handled; Send then answers with these errors.
     internal class Refusal : Exception
     {
         internal readonly GSData Errors;
         internal Refusal(string name, string value) => Errors = new GSData().Set(name, value);
     }
 
-    internal static readonly List<Player> Players = new List<Player>();
-    internal static readonly List<Challenge> Challenges = new List<Challenge>();
-    static readonly Dictionary<string, Dictionary<Player, long>> boards = new Dictionary<string, Dictionary<Player, long>>();
-    internal static readonly Dictionary<string, string> Fields = new Dictionary<string, string>();
+    internal static readonly List<Player> Players = new();
+    internal static readonly List<Entry> Entries = new();
+    internal static readonly List<Challenge> Challenges = new();
     internal static Player Current, Device;
-    static int lastId;
 
     public static void Reset()
     {
         Players.Clear();
+        Entries.Clear();
         Challenges.Clear();
-        boards.Clear();
-        Fields.Clear();
         Current = Device = null;
-        lastId = 0;
     }
 
     internal static Player Me => Current ?? throw new Refusal("authentication", "NOTAUTHORIZED");
 
-    internal static string NewId() => (++lastId).ToString("x24");
+    internal static string NewId() => Guid.NewGuid().ToString("N");
 
     internal static Player NewPlayer(string name)
     {
@@ -66,8 +68,7 @@ public static class Backend
         r.UserId = p.Id;
     }
 
-    // A player already linked to the token's Facebook user; else the signed-in one, if not
-    // linked and linking is allowed; else a new player.
+    // The player linked to the token's user; else the signed-in one gets linked if allowed; else a new one.
     internal static Player FacebookUser(string token, bool doNotLink)
     {
         var t = global::Facebook.Unity.AccessToken.CurrentAccessToken;
@@ -76,7 +77,7 @@ public static class Backend
         var p = Players.FirstOrDefault(x => x.FbId == t.UserId);
         if (p == null)
         {
-            p = !doNotLink && Current != null && Current.FbId == null ? Current : NewPlayer(null);
+            p = !doNotLink && Current?.FbId == null ? Current ?? NewPlayer(null) : NewPlayer(null);
             p.FbId = t.UserId;
         }
         return p;
@@ -84,23 +85,21 @@ public static class Backend
 
     internal static void Post(string board, string field, object value)
     {
-        var me = Me;
-        Fields[board] = field;
-        if (!boards.TryGetValue(board, out var b))
-            boards[board] = b = new Dictionary<Player, long>();
-        b[me] = (long)value;
+        var e = Entries.FirstOrDefault(x => x.Board == board && x.Player == Me);
+        if (e == null)
+            Entries.Add(e = new Entry { Board = board, Field = field, Player = Me });
+        e.Value = (long)value;
     }
 
-    // Best first; equal values keep the order of first posting.
-    internal static List<KeyValuePair<Player, long>> Ranked(string board) =>
-        boards.TryGetValue(board ?? "", out var b) ? b.OrderByDescending(e => e.Value).ToList() : new List<KeyValuePair<Player, long>>();
+    // Best first; ties in order of first posting.
+    internal static List<Entry> Ranked(string board) => Entries.Where(e => e.Board == board).OrderByDescending(e => e.Value).ToList();
 
     internal static List<ListChallengeResponse._Challenge> Find(Func<Challenge, bool> match, object count) =>
         Challenges.Where(match).Take((int)(count as long? ?? 50)).Select(c => new ListChallengeResponse._Challenge
         {
             ChallengeId = c.Id,
-            Challenger = new ListChallengeResponse._Challenge._PlayerDetail { Name = c.From.Name, Id = c.From.Id, ExternalIds = c.From.ExternalIds },
+            Challenger = new() { Name = c.From.Name, Id = c.From.Id, ExternalIds = c.From.ExternalIds },
             EndDate = c.End,
-            ScriptData = new GSData(c.ScriptData.Values),
+            ScriptData = c.ScriptData,
         }).ToList();
 }

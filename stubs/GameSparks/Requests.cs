@@ -1,5 +1,4 @@
-// Stand-in for the GameSparks SDK: the requests the game sends; Send answers at once from the
-// in-memory backend (Backend.cs), as the last signed-in player.
+// Stand-in for the GameSparks SDK's requests; Send answers at once from the in-memory Backend.
 using System;
 using System.Collections.Generic;
 using System.Linq;
@@ -8,9 +7,10 @@ using GameSparks.Core;
 using static GameSparks.Backend;
 
 namespace GameSparks.Api.Requests;
+
 public abstract class GSTypedRequest<TRequest, TResponse> where TResponse : GSTypedResponse, new()
 {
-    readonly Dictionary<string, object> p = new Dictionary<string, object>();
+    readonly Dictionary<string, object> p = new();
 
     public void Send(Action<TResponse> callback)
     {
@@ -43,7 +43,6 @@ public class AuthenticationRequest : GSTypedRequest<AuthenticationRequest, Authe
 {
     public AuthenticationRequest SetUserName(string v) => With("user", v);
     public AuthenticationRequest SetPassword(string v) => With("password", v);
-
     internal override void Run(AuthenticationResponse r) => SignIn(r, Players.FirstOrDefault(x => x.UserName != null
         && x.UserName == S("user") && x.Password == S("password")) ?? throw new Refusal("DETAILS", "UNRECOGNISED"));
 }
@@ -56,16 +55,17 @@ public class RegistrationRequest : GSTypedRequest<RegistrationRequest, Registrat
 
     internal override void Run(RegistrationResponse r)
     {
-        if (Players.Any(x => x.UserName == (S("user") ?? "")))
+        var user = S("user") ?? "";
+        if (Players.Any(x => x.UserName == user))
             throw new Refusal("USERNAME", "TAKEN");
         var n = NewPlayer(S("name"));
-        n.UserName = S("user") ?? "";
+        n.UserName = user;
         n.Password = S("password");
         SignIn(r, n);
     }
 }
 
-// One device, one player: signing in again updates the display name when one is given.
+// One device, one player; a given display name replaces the old one.
 public class DeviceAuthenticationRequest : GSTypedRequest<DeviceAuthenticationRequest, AuthenticationResponse>
 {
     public DeviceAuthenticationRequest SetDisplayName(string v) => With("name", v);
@@ -84,8 +84,8 @@ public class FacebookConnectRequest : GSTypedRequest<FacebookConnectRequest, Aut
 {
     public FacebookConnectRequest SetAccessToken(string v) => With("token", v);
     public FacebookConnectRequest SetDoNotLinkToCurrentPlayer(bool v) => With("doNotLink", v);
-    public FacebookConnectRequest SetSwitchIfPossible(bool v) => With("switch", v);
-    public FacebookConnectRequest SetDurable(bool v) => With("durable", v);
+    public FacebookConnectRequest SetSwitchIfPossible(bool v) => this;
+    public FacebookConnectRequest SetDurable(bool v) => this;
     internal override void Run(AuthenticationResponse r) => SignIn(r, FacebookUser(S("token"), V("doNotLink") is true));
 }
 
@@ -98,7 +98,7 @@ public class AccountDetailsRequest : GSTypedRequest<AccountDetailsRequest, Accou
     }
 }
 
-// The game's generated event requests, each setting the player's entry in its leaderboard.
+// The game's generated events: each sets the player's entry in its leaderboard.
 public class LogEventRequest_postScore : GSTypedRequest<LogEventRequest_postScore, LogEventResponse>
 {
     public LogEventRequest_postScore Set_score(long v) => With("score", v);
@@ -111,7 +111,7 @@ public class LogEventRequest_postCoins : GSTypedRequest<LogEventRequest_postCoin
     internal override void Run(LogEventResponse r) => Post("coinLeaderboard", "coins", V("coins"));
 }
 
-// The game's cloud event "SetScoreOnChallenge" keeps the challenger's score and first question.
+// The game's cloud event "SetScoreOnChallenge" keeps score and first question on the challenge.
 public class LogEventRequest : GSTypedRequest<LogEventRequest, LogEventResponse>
 {
     public LogEventRequest SetEventKey(string v) => With(" key", v);
@@ -131,24 +131,19 @@ public class LogEventRequest : GSTypedRequest<LogEventRequest, LogEventResponse>
 public class AroundMeLeaderboardRequest : GSTypedRequest<AroundMeLeaderboardRequest, AroundMeLeaderboardResponse>
 {
     public AroundMeLeaderboardRequest SetLeaderboardShortCode(string v) => With("board", v);
-    public AroundMeLeaderboardRequest SetDontErrorOnNotSocial(bool v) => With("dontError", v);
-    public AroundMeLeaderboardRequest SetEntryCount(long v) => With("count", v);
-    public AroundMeLeaderboardRequest SetIncludeFirst(long v) => With("first", v);
+    public AroundMeLeaderboardRequest SetDontErrorOnNotSocial(bool v) => this;
+    public AroundMeLeaderboardRequest SetEntryCount(long v) => this;
+    public AroundMeLeaderboardRequest SetIncludeFirst(long v) => this;
 
     internal override void Run(AroundMeLeaderboardResponse r)
     {
         var me = Me;
-        r.Data = Ranked(S("board")).Select((e, i) => new AroundMeLeaderboardResponse._LeaderboardData
-        {
-            Rank = i + 1,
-            UserName = e.Key.Name,
-            JSONData = new Dictionary<string, object> { [Fields[S("board")]] = e.Value },
-            ExternalIds = e.Key.ExternalIds,
-        }).ToList();
+        r.Data = Ranked(S("board")).Select((e, i) => new AroundMeLeaderboardResponse._LeaderboardData { Rank = i + 1,
+            UserName = e.Player.Name, JSONData = new Dictionary<string, object> { [e.Field] = e.Value }, ExternalIds = e.Player.ExternalIds }).ToList();
     }
 }
 
-// Per asked board: the player's rank and value, or nothing when the player has no entry.
+// Per asked board: the player's rank and value, if any.
 public class GetLeaderboardEntriesRequest : GSTypedRequest<GetLeaderboardEntriesRequest, GetLeaderboardEntriesResponse>
 {
     public GetLeaderboardEntriesRequest SetPlayer(string v) => With("player", v);
@@ -158,28 +153,23 @@ public class GetLeaderboardEntriesRequest : GSTypedRequest<GetLeaderboardEntries
     {
         var id = S("player") ?? Me.Id;
         r.BaseData = new GSData();
-        foreach (var b in V("boards") as List<string> ?? new List<string>())
+        foreach (var b in V("boards") as List<string> ?? new())
         {
             var list = Ranked(b);
-            int i = list.FindIndex(e => e.Key.Id == id);
-            r.BaseData.Set(b, i < 0 ? new GSData() : new GSData().Set("rank", i + 1L).Set(Fields[b], list[i].Value));
+            int i = list.FindIndex(e => e.Player.Id == id);
+            r.BaseData.Set(b, i < 0 ? new GSData() : new GSData().Set("rank", i + 1L).Set(list[i].Field, list[i].Value));
         }
     }
 }
 
-// Only the signed-in player holds this process's connection, so the others are offline.
+// All other players; only the signed-in one is connected.
 public class ListGameFriendsRequest : GSTypedRequest<ListGameFriendsRequest, ListGameFriendsResponse>
 {
     internal override void Run(ListGameFriendsResponse r)
     {
         var me = Me;
         r.Friends = Players.Where(x => x != me).Select(x => new ListGameFriendsResponse._Player
-        {
-            DisplayName = x.Name,
-            Id = x.Id,
-            Online = false,
-            ExternalIds = x.ExternalIds,
-        }).ToList();
+            { DisplayName = x.Name, Id = x.Id, Online = false, ExternalIds = x.ExternalIds }).ToList();
     }
 }
 
@@ -188,15 +178,15 @@ public class CreateChallengeRequest : GSTypedRequest<CreateChallengeRequest, Cre
     public CreateChallengeRequest SetChallengeShortCode(string v) => With("shortCode", v);
     public CreateChallengeRequest SetUsersToChallenge(List<string> v) => With("users", new List<string>(v));
     public CreateChallengeRequest SetEndTime(DateTime v) => With("end", v);
-    public CreateChallengeRequest SetChallengeMessage(string v) => With("message", v);
+    public CreateChallengeRequest SetChallengeMessage(string v) => this;
     public CreateChallengeRequest SetAccessType(string v) => With("access", v);
-    public CreateChallengeRequest SetMaxPlayers(long v) => With("maxPlayers", v);
-    public CreateChallengeRequest SetAutoStartJoinedChallengeOnMaxPlayers(bool v) => With("autoStart", v);
+    public CreateChallengeRequest SetMaxPlayers(long v) => this;
+    public CreateChallengeRequest SetAutoStartJoinedChallengeOnMaxPlayers(bool v) => this;
 
     internal override void Run(CreateChallengeResponse r)
     {
-        var c = new Challenge { Id = NewId(), From = Me, ShortCode = S("shortCode"), Access = S("access"), End = V("end") as DateTime? };
-        c.To = V("users") as List<string> ?? new List<string>();
+        var c = new Challenge { Id = NewId(), From = Me, ShortCode = S("shortCode"), Access = S("access"),
+            To = V("users") as List<string> ?? new(), End = V("end") as DateTime? };
         Challenges.Add(c);
         r.ChallengeInstanceId = c.Id;
     }
@@ -217,7 +207,7 @@ public class ListChallengeRequest : GSTypedRequest<ListChallengeRequest, ListCha
     }
 }
 
-// Open challenges of other players with the given access type.
+// Other players' challenges of that access type.
 public class FindChallengeRequest : GSTypedRequest<FindChallengeRequest, FindChallengeResponse>
 {
     public FindChallengeRequest SetAccessType(string v) => With("access", v);

@@ -1,9 +1,10 @@
-// Stand-in for the GameSparks SDK: the responses the game reads, filled by the in-memory backend.
+// Stand-in for the GameSparks SDK's responses (only what the game reads).
 using System;
 using System.Collections.Generic;
 using GameSparks.Core;
 
 namespace GameSparks.Api.Responses;
+
 public class GSTypedResponse
 {
     public bool HasErrors => Errors != null;
@@ -20,10 +21,8 @@ public class RegistrationResponse : AuthenticationResponse
 {
 }
 
-public class AccountDetailsResponse : GSTypedResponse
+public class AccountDetailsResponse : AuthenticationResponse
 {
-    public string DisplayName;
-    public string UserId;
 }
 
 public class LogEventResponse : GSTypedResponse
