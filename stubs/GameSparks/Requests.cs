@@ -165,12 +165,8 @@ public class GetLeaderboardEntriesRequest : GSTypedRequest<GetLeaderboardEntries
 // All other players; only the signed-in one is connected.
 public class ListGameFriendsRequest : GSTypedRequest<ListGameFriendsRequest, ListGameFriendsResponse>
 {
-    internal override void Run(ListGameFriendsResponse r)
-    {
-        var me = Me;
-        r.Friends = Players.Where(x => x != me).Select(x => new ListGameFriendsResponse._Player
-            { DisplayName = x.Name, Id = x.Id, Online = false, ExternalIds = x.ExternalIds }).ToList();
-    }
+    internal override void Run(ListGameFriendsResponse r) => r.Friends = Players.Except(new[] { Me }).Select(x =>
+        new ListGameFriendsResponse._Player { DisplayName = x.Name, Id = x.Id, Online = false, ExternalIds = x.ExternalIds }).ToList();
 }
 
 public class CreateChallengeRequest : GSTypedRequest<CreateChallengeRequest, CreateChallengeResponse>

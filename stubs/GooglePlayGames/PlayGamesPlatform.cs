@@ -99,7 +99,7 @@ namespace GooglePlayGames.OurUtils
         public static void d(string msg)
         {
             if (PlayGamesPlatform.DebugLogEnabled)
-                UnityEngine.Debug.Log("[Play Games Plugin DLL] " + msg);
+                UnityEngine.Debug.Log("[Play Games] " + msg);
         }
     }
 }
