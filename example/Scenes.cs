@@ -123,7 +123,12 @@ public static class Scenes
         });
         Add<GoogleLoader>("GoogleLoader");
         Add<TapjoyUnity.Internal.TapjoyUnityInit>("TapjoyUnityInit");
-        Add<GameInit>("GameInit", g => g.versionNo = Add<Text>("Version"));
+        Add<GameInit>("GameInit", g =>
+        {
+            g.versionNo = Add<Text>("Version");
+            g.pushBonus = Hidden("PushBonus");
+            g.coinExposion = Add<ParticleSystem>("CoinExplosion");
+        });
         Add<IsFBConnect>("IsFBConnect", f =>
         {
             f.noInternet = Hidden("NoInternet");

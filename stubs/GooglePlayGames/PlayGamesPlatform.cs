@@ -63,8 +63,17 @@ namespace GooglePlayGames.Native
         readonly Android.AndroidClient device;
 
         public NativeClient(PlayGamesClientConfiguration config, Android.AndroidClient clientImpl) { device = clientImpl; }
-        public void Authenticate(Action<bool> callback) { callback?.Invoke(device.SignIn()); }
-        public void UnlockAchievement(string achievementId, Action<bool> callback) { callback?.Invoke(device.Unlock(achievementId)); }
+        public void Authenticate(Action<bool> callback)
+        {
+            bool ok = device.SignIn();
+            callback?.Invoke(ok);
+        }
+
+        public void UnlockAchievement(string achievementId, Action<bool> callback)
+        {
+            bool ok = device.Unlock(achievementId);
+            callback?.Invoke(ok);
+        }
     }
 }
 

@@ -39,13 +39,16 @@ public abstract class GameTest : IDisposable
 
     public void Dispose()
     {
-        Directory.Delete(dataPath, true);
+        if (Directory.Exists(dataPath))
+            Directory.Delete(dataPath, true);
     }
 
     /// <summary>Points http_proxy at the content server, or at a closed port.</summary>
     protected static void Online(bool online)
     {
-        Environment.SetEnvironmentVariable("http_proxy", online ? server : "http://127.0.0.1:1");
+        string proxy = online ? server : "http://127.0.0.1:1";
+        Environment.SetEnvironmentVariable("http_proxy", proxy);
+        System.Net.WebRequest.DefaultWebProxy = new System.Net.WebProxy(proxy);
     }
 
     static string StartServer()
