@@ -10,9 +10,8 @@ namespace AudienceNetwork
         public static int Shown;  // host side: ads shown since the last Reset
         public Action InterstitialAdDidLoad, InterstitialAdWillLogImpression, InterstitialAdDidClick;
         public Action<string> InterstitialAdDidFailWithError;
-        public readonly string PlacementId;
 
-        public InterstitialAd(string placementId) { PlacementId = placementId; }
+        public InterstitialAd(string placementId) { }
         public void Register(GameObject gameObject) { }
         public void LoadAd() { InterstitialAdDidLoad?.Invoke(); }
         public bool Show()

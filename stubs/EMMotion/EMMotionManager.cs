@@ -4,10 +4,10 @@ using System.Collections.Generic;
 
 public static class EMMotionManager
 {
-    public static readonly HashSet<string> OpenMotions = new HashSet<string>();
+    static readonly HashSet<string> openMotions = new HashSet<string>();
 
-    public static void Open(string name) { OpenMotions.Add(name); }
-    public static void Close(string name) { OpenMotions.Remove(name); }
-    public static bool IsOpen(string name) { return OpenMotions.Contains(name); }
-    public static void Reset() { OpenMotions.Clear(); }
+    public static void Open(string name) { openMotions.Add(name); }
+    public static void Close(string name) { openMotions.Remove(name); }
+    public static bool IsOpen(string name) { return openMotions.Contains(name); }
+    public static void Reset() { openMotions.Clear(); }
 }

@@ -1,5 +1,5 @@
-// Stands in for the Tapjoy SDK's Unity bindings: keeps that they were installed, the delegates
-// handed to them and the names of the scenes they are told were loaded or unloaded.
+// Stands in for the Tapjoy SDK's Unity bindings: keeps the delegates handed to them and the
+// names of the scenes they are told were loaded or unloaded.
 using System.Collections.Generic;
 
 namespace TapjoyUnity
@@ -17,8 +17,7 @@ namespace TapjoyUnity.Internal
 
     public static class ApiBindingAndroid
     {
-        public static bool Installed;
-        public static void Install() { Installed = true; }
+        public static void Install() { }
     }
 
     public static class UnityDependency

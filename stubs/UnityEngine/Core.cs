@@ -325,7 +325,7 @@ namespace UnityEngine
     public class AudioSource : Behaviour
     {
         public AudioClip clip;
-        public float playAt = -1f;
+        float playAt = -1f;
 
         public bool isPlaying => playAt >= 0f;
 
