@@ -53,6 +53,8 @@ public class CheckAnswer : MonoBehaviour {
 
     public void PausePressed() {
         pause.SetActive (true);
+        btnPressed = true;
+        timeRemaining = circularCountDown.fillAmount;
     }
 
     public void ResumePlay() {

@@ -17,8 +17,8 @@ public class DailyBonus : MonoBehaviour {
                     dailyBonus.SetActive(true);
                     ScoreSystem.coins += 2;
                     ScoreSystem.Save();
-                    PlayerPrefs.SetString("LastDate", DateTime.Today.ToString());
                 }
+                PlayerPrefs.SetString("LastDate", DateTime.Today.ToString());
             }
         } else {
             PlayerPrefs.SetString("LastDate", DateTime.Today.ToString());

@@ -32,6 +32,7 @@ public class FirstTimePlay : MonoBehaviour {
 
 		if (firstTime) {
 			ScoreSystem.stars = 3;
+			ScoreSystem.Save ();
 
 		}
 

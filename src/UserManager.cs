@@ -7,7 +7,9 @@ public class UserManager : MonoBehaviour {
 
 	void Awake()
 	{
-		instance = this;
+		// Keeps the first instance: a later MainLogin's copy is destroyed with its GameSparksManager.
+		if (instance == null)
+			instance = this;
 	}
 
 	// Refreshes the signed-in player's name and id from GameSparks.

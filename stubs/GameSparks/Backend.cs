@@ -48,6 +48,7 @@ public static class Backend
         Entries.Clear();
         Challenges.Clear();
         Current = Device = null;
+        GS.Available = true;
     }
 
     internal static Player Me => Current ?? throw new Refusal("authentication", "NOTAUTHORIZED");

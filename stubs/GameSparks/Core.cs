@@ -1,4 +1,4 @@
-// Stand-in for the GameSparks SDK's connection (always up) and GSData.
+// Stand-in for the GameSparks SDK's connection (up unless the host sets Available off) and GSData.
 using System;
 using System.Collections.Generic;
 using System.Linq;
@@ -7,7 +7,7 @@ namespace GameSparks.Core;
 
 public static class GS
 {
-    public static bool Available => true;
+    public static bool Available { get; set; } = true;  // host side: false for GameSparks unavailable
 
     // Connected at once: each handler hears true when added.
     public static event Action<bool> GameSparksAvailable

@@ -150,6 +150,9 @@ public class MenuTests : GameTest
         Assert.False(bonus.likeToRateUs.activeSelf);
         Assert.False(Bonus().dailyBonus.activeSelf);
         Assert.Equal(2, ScoreSystem.coins);
+        PlayerPrefs.SetString("LastDate", DateTime.Today.AddDays(-2).ToString());
+        Assert.False(Bonus().dailyBonus.activeSelf);
+        Assert.Equal(DateTime.Today.ToString(), PlayerPrefs.GetString("LastDate"));
         PlayerPrefs.DeleteAll();
         Assert.Equal(DateTime.Today.Day == 10, Bonus().likeToRateUs.activeSelf);
         Assert.False(Bonus().likeToRateUs.activeSelf);

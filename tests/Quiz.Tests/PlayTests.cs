@@ -212,6 +212,15 @@ public class PlayTests : GameTest
                 EngineHost.Run(45.5f);
             else
             {
+                if (n == 3)
+                {
+                    float before = check.circularCountDown.fillAmount;
+                    check.PausePressed();
+                    EngineHost.Run(20f);
+                    Assert.True(check.pause.activeSelf && check.circularCountDown.fillAmount == before);
+                    check.ResumePlay();
+                    Assert.False(check.pause.activeSelf);
+                }
                 int k = n == 1 ? right % 4 + 1 : right;
                 pressed = GameObject.Find("AnswerBtn" + k).GetComponent<Image>();
                 float left = check.circularCountDown.fillAmount;
@@ -234,13 +243,6 @@ public class PlayTests : GameTest
             {
                 Assert.Equal(560, check.photoLandscape.texture.width);
                 Assert.True(Open("Motionbffca") && !question.enabled);
-            }
-            if (n == 3)
-            {
-                check.PausePressed();
-                Assert.True(check.pause.activeSelf);
-                check.ResumePlay();
-                Assert.False(check.pause.activeSelf);
             }
             EngineHost.Run(3.5f);
         }

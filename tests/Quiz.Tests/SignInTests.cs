@@ -20,6 +20,9 @@ public class SignInTests : GameTest
     public void J1_FirstRunGivesThreeStarsAndProgressIsKept()
     {
         Scenes.Add<FirstTimePlay>("FirstTimePlay");
+        ScoreSystem.stars = 0;
+        Scenes.Start();
+        Scenes.Add<FirstTimePlay>("FirstTimePlay");
         Assert.Equal(3, ScoreSystem.stars);
         ScoreSystem.score = 120;
         ScoreSystem.coins = 7;
@@ -199,6 +202,11 @@ public class SignInTests : GameTest
         CoinsLBentry[] coins = board.LbEntries.Select(g => g.GetComponent<CoinsLBentry>()).ToArray();
         Assert.Equal(new[] { "1 Ann 40", "2 Bob 3" }, coins.Select(r => string.Join(" ", r.rank.text, r.username.text, r.coins.text)));
         Assert.Equal(80, coins[1].FBprofilePic.texture.width);
+
+        GameSparks.Core.GS.Available = false;
+        board.GetCoinsLB();
+        EngineHost.Step();
+        Assert.True(board == null && Scene == "Main Menu");
     }
 
     [Fact]
