@@ -3,6 +3,7 @@ using System.Collections;
 using UnityEngine.UI;
 using UnityEngine.SceneManagement;
 using UnityEngine.Analytics;
+using UTNotifications;
 
 
 public class GameInit : MonoBehaviour {
@@ -49,6 +50,9 @@ public class GameInit : MonoBehaviour {
 		if (SceneManager.GetActiveScene ().name == "MainLogin") {
 
 			UnitsOpened.coinsHad = ScoreSystem.coins;
+
+			// a push that the player tapped gives its kind in its user data
+			Manager.Instance.OnNotificationClicked += (notification) => notification.userData.TryGetValue ("kind", out kindofPush);
 
 			// if there is a flash sale set by server
 			StartCoroutine (GetIsThereEvent ());

@@ -26,7 +26,10 @@ public class ChallengeTests : GameTest
     static ChallengeManager Manager(Action<ChallengeManager> wire = null)
     {
         GameObject invite = EngineHost.Prefab("Invite");
-        invite.AddComponent<OpenGameInvite>();
+        if (Scene == "PrePlayOthers")
+            invite.AddComponent<OpenGameInvite>();
+        else
+            invite.AddComponent<GameInvite>();
         return Scenes.Add<ChallengeManager>("ChallengeManager", c =>
         {
             c.invitesTitle = Scenes.Add<Text>("Title");
@@ -51,10 +54,23 @@ public class ChallengeTests : GameTest
 
     static IEnumerable<T> Entries<T>(Behaviour grid) => grid.transform.children.Select(c => c.GetComponent<T>());
 
+    static void Countdown(GameInvite invite, string next)
+    {
+        invite.PlayChallenge();
+        EngineHost.Step();
+        Assert.Equal("CntdownPreMulti", Scene);
+        Scenes.Add<LevelManager>("LevelManager").LoadLevelFromCntdown();
+        EngineHost.Run(1f);
+        Assert.Equal(next, Scene);
+    }
+
     [Fact]
     public void J16_FriendChallengeReachesTheFriendsInvites()
     {
-        Scenes.MainLogin().FacebookConnect_bttn();
+        LoginUI login = Scenes.MainLogin();
+        login.displayNameInput.text = "Ann";
+        login.DevAuthCheckifName();
+        login.FacebookConnect_bttn();
         Register("Bob");
         Go("MainLogin");
         Scenes.MainLogin();
@@ -68,7 +84,7 @@ public class ChallengeTests : GameTest
         FriendEntry bob = Entries<FriendEntry>(friends.friendGrid).Single();
         Assert.Equal("Bob", bob.userName);
         FilmQuizMatch.player1Points = 700;
-        manager.ChallengeUser(new List<string> { bob.id });
+        bob.ChallengeFriend();
         new AuthenticationRequest().SetUserName("Bob").SetPassword("pw").Send(null);
         Go("PreMultiplay");
         manager = Manager();
@@ -77,6 +93,20 @@ public class ChallengeTests : GameTest
         Assert.Equal("You have been Invited to the following Challenges", manager.invitesTitle.text);
         Assert.Equal(Facebook.Unity.FB.UserId, invite.facebookId);
         Assert.Equal("700", invite.stringplayer1points);
+
+        Countdown(invite, "Multiplay");
+        Assert.Equal((2, 700, invite.challengeId), (FilmQuizMatch.player, FilmQuizMatch.player1Points, FilmQuizMatch.challengeInstanceId));
+        Scenes.Add<CardController>("Card");
+        FriendCard card = Scenes.Add<FriendCard>("FriendCard", f =>
+        {
+            f.nameLabel = Scenes.Add<Text>("Name");
+            f.profilePicture = Scenes.Add<RawImage>("Picture");
+            f.mask = Scenes.Add<Image>("Mask");
+        });
+        EngineHost.Run(0.2f);
+        Assert.True(Open("Motioncab39") && Open("Motion9ceb7"));
+        Assert.Equal("Ann", card.nameLabel.text);
+        Assert.Equal(80, card.profilePicture.texture.width);
     }
 
     [Fact]
@@ -100,22 +130,12 @@ public class ChallengeTests : GameTest
     }
 
     [Fact]
-    public void J16_InvitedPlayerSeesTheChallengerAndRematches()
+    public void J16_MatchShowsTheCategoryAndPlayersAndRematches()
     {
         string ann = Register("Ann");
         SignIn("Bob");
-        FilmQuizMatch.player = 2;
         FilmQuizMatch.catCode = "02";
-        FriendCard.nameStatic = "Ann";
-        FriendCard.facebookStatic = Facebook.Unity.FB.UserId;
         Go("Multiplay");
-        Scenes.Add<CardController>("Card");
-        FriendCard card = Scenes.Add<FriendCard>("FriendCard", f =>
-        {
-            f.nameLabel = Scenes.Add<Text>("Name");
-            f.profilePicture = Scenes.Add<RawImage>("Picture");
-            f.mask = Scenes.Add<Image>("Mask");
-        });
         Text category = Scenes.Add<CategoryShow>("Category", c => c.categoryString = Scenes.Add<Text>("CategoryText")).categoryString;
         Text versus = Scenes.Add<GameComplete>("Complete", g =>
         {
@@ -124,9 +144,7 @@ public class ChallengeTests : GameTest
         }).challengeLabel;
         ChallengeManager manager = Manager();
         EngineHost.Run(0.2f);
-        Assert.True(Open("Motioncab39") && Open("Motion9ceb7") && Open("Motionb5f2b"));
-        Assert.Equal("Ann", card.nameLabel.text);
-        Assert.Equal(80, card.profilePicture.texture.width);
+        Assert.True(Open("Motionb5f2b"));
         Assert.Equal("Film Quotes", category.text);
         Assert.Equal("Ann VS Bob", versus.text);
         FilmQuizMatch.player1Points = 900;
@@ -172,6 +190,9 @@ public class ChallengeTests : GameTest
         Assert.Equal("Available Open Challenges", find.invitesTitle.text);
         Assert.All(Entries<OpenGameInvite>(find.inviteGrid), i => Assert.Equal(("Ann", "650"), (i.inviteName, i.stringplayer1points)));
         Assert.Equal(3, find.gameInvites.Count);
+        OpenGameInvite open = Entries<OpenGameInvite>(find.inviteGrid).First();
+        Countdown(open, "MultiOthersPlay");
+        Assert.Equal((2, 650, open.challengeId), (FilmQuizOpenMatch.player, FilmQuizOpenMatch.player1Points, FilmQuizOpenMatch.challengeInstanceId));
     }
 
     [Fact]

@@ -1,4 +1,5 @@
 using System;
+using System.Collections.Generic;
 using System.IO;
 using System.Linq;
 using System.Reflection;
@@ -88,26 +89,27 @@ public class MenuTests : GameTest
         Assert.Null(GameObject.Find("Bell2"));
     }
 
+    static void Tap(string kind)
+    {
+        UTNotifications.Manager.Instance.PostLocalNotification(kind, kind, 2, new Dictionary<string, string> { { "kind", kind } });
+        UTNotifications.Manager.Tap(2);
+    }
+
     [Fact]
     public void J7_PushesShowTheGiftOrOpenChallengesOrNews()
     {
-        Sound();
-        GameInit.kindofPush = "gift";
-        Go("Select Category");
-        GameInit init = Scenes.Add<GameInit>("GameInit", g =>
-        {
-            g.pushBonus = H("PushBonus");
-            g.coinExposion = Scenes.Add<ParticleSystem>("CoinExplosion");
-        });
+        Tap("gift");
+        Scenes.MainLogin();
         EngineHost.Step();
-        Assert.NotNull(GameObject.Find("PushBonus"));
+        GameInit init = Scenes.Find<GameInit>();
+        Assert.True(init.pushBonus.activeSelf);
         init.CollectGiftCoins();
         Assert.Equal(5, ScoreSystem.coins);
-        Assert.Null(GameObject.Find("PushBonus"));
-        GameInit.kindofPush = "newchallenge";
+        Assert.False(init.pushBonus.activeSelf);
+        Tap("newchallenge");
         Go("Main Menu");
         Assert.Equal("PreMultiplay", Scene);
-        GameInit.kindofPush = "news";
+        Tap("news");
         Go("Main Menu");
         Assert.Equal("FunFacts", Scene);
     }

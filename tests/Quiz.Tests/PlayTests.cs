@@ -79,7 +79,14 @@ public class PlayTests : GameTest
         EngineHost.Run(0.2f);
         Assert.Equal("No Play", Scene);
 
-        ShowAds.adStarCounter = 4;
+        for (int ads = 1; ads <= 4; ads++)
+        {
+            ScoreSystem.stars = 0;
+            Scenes.Add<ShowAds>("MakeStarBtn").MakeStar();
+            EngineHost.Step();
+            Assert.Equal(("Main Menu", 1, ads + 2), (Scene, ScoreSystem.stars, AudienceNetwork.InterstitialAd.Shown));
+            Go("No Play");
+        }
         AdStarCounterCheck ad = Scenes.Add<AdStarCounterCheck>("AdStar", a =>
         {
             a.makeStarBtn = new GameObject("MakeStarBtn");

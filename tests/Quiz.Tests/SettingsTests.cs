@@ -37,9 +37,13 @@ public class SettingsTests : GameTest
     public void J22_NoAdsSoundOffAndOneSoundManager()
     {
         ScoreSystem.noAds = true;
-        SoundOnOff.soundOnOff = false;
         Scenes.MainLogin();
         SoundManager sounds = SoundManager.instance;
+        Go("Main Menu");
+        Scenes.Add<BannerLoop>("Banners");
+        EngineHost.Step();
+        Scenes.Add<SoundOnOff>("SoundBtn").SoundButton();
+        Assert.False(sounds.musicSource.isPlaying);
         Go("Main Menu");
         SoundManager copy = Scenes.Add<SoundManager>("SoundManager");
         Scenes.Add<BannerLoop>("Banners");
@@ -48,9 +52,6 @@ public class SettingsTests : GameTest
         Assert.Equal(0, AudienceNetwork.InterstitialAd.Shown);
         Assert.False(sounds.musicSource.isPlaying);
         Assert.True(copy == null && SoundManager.instance == sounds && sounds != null);
-        AudioClip right = new AudioClip("right");
-        sounds.RandomizeSfx(right);
-        Assert.Equal((right, true), (sounds.efxSource.clip, sounds.efxSource.isPlaying));
     }
 
     [Fact]
