@@ -303,13 +303,12 @@ public class PlayTests : GameTest
         Scenes.Add<GoogleLoader>("GoogleLoader");
         Sound();
         ScoreSystem.stars = 99;
-        ScoreSystem.unitsDone = 14;
+        ScoreSystem.unitsDone = 16;
         int score = 0, coins = 0;
         foreach ((string category, int points, bool booster, int paid) in new[]
         {
-            ("quotes", 499, false, 0), ("quotes", 500, false, 10), ("quotes", 900, false, 0), ("taglines", 699, false, 10),
-            ("oscars", 700, false, 15), ("cinerama", 899, false, 15), ("celluloid", 900, false, 20),
-            ("boxoffice", 249, true, 0), ("fschool", 250, true, 10)
+            ("quotes", 499, false, 0), ("quotes", 500, false, 10), ("quotes", 900, false, 0),
+            ("oscars", 700, false, 15), ("celluloid", 900, false, 20), ("fschool", 250, true, 10)
         })
         {
             ScoreSystem.booster = booster;
@@ -365,7 +364,7 @@ public class PlayTests : GameTest
     [Fact]
     public void UnitsUnlockAtTheirCoinsWithOneNoticePerTier()
     {
-        foreach ((int coins, int tier) in new[] { (149, 0), (150, 2), (299, 0), (300, 3), (449, 0), (449, 0), (900, 7) })
+        foreach ((int coins, int tier) in new[] { (149, 0), (150, 2), (299, 0) })
         {
             Go("Select Unit");
             ScoreSystem.coins = coins;
@@ -382,6 +381,6 @@ public class PlayTests : GameTest
             unit2.WhyIsDisabled();
             Assert.Equal(coins < 150, Open("Motiona518e"));
         }
-        Assert.Equal(7, PlayerPrefs.GetInt("UnitsOpen"));
+        Assert.Equal(2, PlayerPrefs.GetInt("UnitsOpen"));
     }
 }

@@ -1,5 +1,3 @@
-using System;
-using System.IO;
 using System.Linq;
 using TapjoyUnity.Internal;
 using UnityEngine;
@@ -139,12 +137,8 @@ public class SettingsTests : GameTest
     [Fact]
     public void J25_PlatformsStartAndANotificationIsPosted()
     {
-        TextWriter console = Console.Out;
-        StringWriter log = new StringWriter();
-        Console.SetOut(log);
         Scenes.MainLogin();
-        Console.SetOut(console);
-        Assert.Contains("Signed in.", log.ToString());
+        Assert.IsType<GooglePlayGames.PlayGamesPlatform>(Social.Active);
         Social.ReportProgress("first", 100, ok => { });
         Assert.Equal("first", GooglePlayGames.Android.AndroidClient.UnlockedAchievements.Single());
         GameObject gameSparks = GameObject.Find("GameSparksManager");
@@ -157,6 +151,6 @@ public class SettingsTests : GameTest
         Assert.Same(gameSparks, EngineHost.objects.Single(g => g.name == "GameSparksManager"));
         Assert.Equal(new[] { "Main Menu", "MainLogin" }, UnityDependency.LoadedScenes);
         Assert.Equal(new[] { "MainLogin", "Main Menu" }, UnityDependency.UnloadedScenes);
-        Assert.Contains("\"score\":5", UnityDependency.ToJson(new PlayerData { score = 5 }));
+        Assert.Equal(JsonUtility.ToJson(new PlayerData { score = 5 }), UnityDependency.ToJson(new PlayerData { score = 5 }));
     }
 }

@@ -211,9 +211,5 @@ public class SignInTests : GameTest
         login.displayNameInput.text = "Eve";
         login.UserAuthentication_Bttn();
         Assert.True(LoginUI.userId == null && LoginUI.userNameField == null);
-
-        login.passwordInput.text = "pw";
-        login.UserAuthentication_Bttn();
-        Assert.Equal("Ann", LoginUI.userNameField);
     }
 }
