@@ -32,7 +32,7 @@ class Handler(BaseHTTPRequestHandler):
     protocol_version = "HTTP/1.1"
     server_version = "ContentStandIn/1.0"
 
-    def _serve(self, body_wanted):
+    def do_GET(self):
         full = local_path(self.path)
         if full is None:
             body = b"404 Not Found\n"
@@ -50,14 +50,7 @@ class Handler(BaseHTTPRequestHandler):
             self.send_header("Content-Type", ctype)
         self.send_header("Content-Length", str(len(body)))
         self.end_headers()
-        if body_wanted:
-            self.wfile.write(body)
-
-    def do_GET(self):
-        self._serve(True)
-
-    def do_HEAD(self):
-        self._serve(False)
+        self.wfile.write(body)
 
     def log_message(self, format, *args):
         pass

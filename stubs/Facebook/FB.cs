@@ -8,7 +8,7 @@ namespace Facebook.Unity
 {
     public delegate void InitDelegate();
     public delegate void FacebookDelegate<T>(T result) where T : IResult;
-    public enum HttpMethod { GET, POST, DELETE }
+    public enum HttpMethod { POST }
 
     public interface IResult
     {
@@ -23,7 +23,7 @@ namespace Facebook.Unity
 
     class Result : ILoginResult, IShareResult, IGraphResult, IAppInviteResult
     {
-        public Result(string raw) { RawResult = raw; }
+        internal Result(string raw) { RawResult = raw; }
         public string Error => null;
         public bool Cancelled => false;
         public string RawResult { get; }
@@ -31,14 +31,14 @@ namespace Facebook.Unity
 
     public class AccessToken
     {
-        public AccessToken(string tokenString, string userId)
+        internal AccessToken(string tokenString, string userId)
         {
             TokenString = tokenString;
             UserId = userId;
         }
         public static AccessToken CurrentAccessToken { get; set; }
         public string TokenString { get; }
-        public string UserId { get; }
+        internal string UserId { get; }
     }
 
     public static class FB

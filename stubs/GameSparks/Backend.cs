@@ -95,7 +95,7 @@ public static class Backend
     internal static List<Entry> Ranked(string board) => Entries.Where(e => e.Board == board).OrderByDescending(e => e.Value).ToList();
 
     internal static List<ListChallengeResponse._Challenge> Find(Func<Challenge, bool> match, object count) =>
-        Challenges.Where(match).Take((int)(count as long? ?? 50)).Select(c => new ListChallengeResponse._Challenge
+        Challenges.Where(match).Take((int)(long)count).Select(c => new ListChallengeResponse._Challenge
         {
             ChallengeId = c.Id,
             Challenger = new() { Name = c.From.Name, Id = c.From.Id, ExternalIds = c.From.ExternalIds },

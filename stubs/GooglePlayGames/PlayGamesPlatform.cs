@@ -45,7 +45,7 @@ namespace GooglePlayGames.BasicApi
 
     public class PlayGamesClientConfiguration
     {
-        public static readonly PlayGamesClientConfiguration DefaultConfiguration = new PlayGamesClientConfiguration();
+        internal static readonly PlayGamesClientConfiguration DefaultConfiguration = new PlayGamesClientConfiguration();
     }
 
     // The editor's client: nobody signs in and every report fails.
@@ -84,13 +84,13 @@ namespace GooglePlayGames.Android
     {
         public static readonly List<string> UnlockedAchievements = new List<string>();  // host side
 
-        public bool SignIn()
+        internal bool SignIn()
         {
             OurUtils.Logger.d("Signed in.");
             return true;
         }
 
-        public bool Unlock(string achievementId)
+        internal bool Unlock(string achievementId)
         {
             OurUtils.Logger.d("Unlocked achievement " + achievementId);
             UnlockedAchievements.Add(achievementId);

@@ -148,11 +148,8 @@ namespace UnityEngine
 
     public sealed class Coroutine : YieldInstruction
     {
-        internal readonly EngineHost.Routine routine;
-
-        internal Coroutine(EngineHost.Routine routine)
+        internal Coroutine()
         {
-            this.routine = routine;
         }
     }
 
@@ -198,7 +195,7 @@ namespace UnityEngine
 
     public static class Time
     {
-        public static float time { get; internal set; }
+        internal static float time { get; set; }
         public static float deltaTime { get; internal set; }
     }
 
@@ -247,9 +244,10 @@ namespace UnityEngine
 
     public struct Vector3
     {
-        public float x, y, z;
+        internal float x, y;
+        public float z;
 
-        public Vector3(float x, float y, float z)
+        internal Vector3(float x, float y, float z)
         {
             this.x = x;
             this.y = y;
@@ -259,20 +257,14 @@ namespace UnityEngine
 
     public struct Rect
     {
-        public float x, y, width, height;
-
         public Rect(float x, float y, float width, float height)
         {
-            this.x = x;
-            this.y = y;
-            this.width = width;
-            this.height = height;
         }
     }
 
     public struct Color
     {
-        public float r, g, b, a;
+        float r, g, b, a;
 
         public Color(float r, float g, float b, float a)
         {
@@ -285,12 +277,12 @@ namespace UnityEngine
         public static Color red => new Color(1f, 0f, 0f, 1f);
         public static Color green => new Color(0f, 1f, 0f, 1f);
         public static Color yellow => new Color(1f, 0.92156863f, 0.015686275f, 1f);
-        public static Color white => new Color(1f, 1f, 1f, 1f);
+        internal static Color white => new Color(1f, 1f, 1f, 1f);
     }
 
     public struct Color32
     {
-        public byte r, g, b, a;
+        byte r, g, b, a;
 
         public Color32(byte r, byte g, byte b, byte a)
         {
@@ -369,7 +361,7 @@ namespace UnityEngine
         public int fontSize;
         public GUIStyleState normal = new GUIStyleState();
 
-        public GUIStyle()
+        internal GUIStyle()
         {
         }
 

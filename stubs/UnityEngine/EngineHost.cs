@@ -1,6 +1,6 @@
 // Stand-in for the Unity engine: the host's side. The engine's player loop (Step), the build's
 // scene list, coroutines on a virtual clock, and what the engine showed outside the scripts
-// (URLs opened, the last GUI box, analytics events, quitting). Used by the example and the tests.
+// (URLs opened, the last GUI box, quitting). Used by the example and the tests.
 using System;
 using System.Collections;
 using System.Collections.Generic;
@@ -23,7 +23,6 @@ namespace UnityEngine
 
         public static string DataPath;
         public static readonly List<string> OpenedUrls = new List<string>();
-        public static readonly List<string> AnalyticsEvents = new List<string>();
         public static readonly List<Exception> Exceptions = new List<Exception>();
         public static string LastGuiBox;
         public static bool QuitRequested;
@@ -42,7 +41,6 @@ namespace UnityEngine
             frame = 0;
             Time.time = 0f;
             OpenedUrls.Clear();
-            AnalyticsEvents.Clear();
             Exceptions.Clear();
             LastGuiBox = null;
             QuitRequested = false;
@@ -182,8 +180,7 @@ namespace UnityEngine
                 return;
             try
             {
-                if (m.Invoke(c, null) is IEnumerator e && c is MonoBehaviour mb)
-                    StartCoroutine(mb, e);
+                m.Invoke(c, null);
             }
             catch (TargetInvocationException ex)
             {
@@ -209,17 +206,16 @@ namespace UnityEngine
 
         internal static Coroutine StartCoroutine(MonoBehaviour owner, IEnumerator routine)
         {
-            Routine r = new Routine { owner = owner };
-            r.stack.Push(routine);
+            Routine r = new Routine { owner = owner, body = routine };
             routines.Add(r);
             r.Advance();
-            return new Coroutine(r);
+            return new Coroutine();
         }
 
-        internal class Routine
+        class Routine
         {
             internal MonoBehaviour owner;
-            internal readonly Stack<IEnumerator> stack = new Stack<IEnumerator>();
+            internal IEnumerator body;
             internal object waiting;
             internal float resumeAt;
             internal int yieldFrame;
@@ -233,8 +229,6 @@ namespace UnityEngine
                         return Time.time >= resumeAt;
                     case WaitForEndOfFrame _:
                         return true;
-                    case Coroutine c:
-                        return c.routine.done;
                     case WWW w:
                         return w.isDone && frame > yieldFrame;
                     default:
@@ -244,48 +238,34 @@ namespace UnityEngine
 
             internal void Advance()
             {
-                while (!done)
+                try
                 {
-                    IEnumerator top = stack.Peek();
-                    try
-                    {
-                        if (!top.MoveNext())
-                        {
-                            stack.Pop();
-                            done = stack.Count == 0;
-                            continue;
-                        }
-                    }
-                    catch (Exception ex)
-                    {
-                        Report(ex);
-                        done = true;
-                        return;
-                    }
-                    if (top.Current is IEnumerator nested)
-                    {
-                        stack.Push(nested);
-                        continue;
-                    }
-                    waiting = top.Current;
-                    yieldFrame = frame;
-                    if (waiting is WaitForSeconds w)
-                        resumeAt = Time.time + w.seconds;
-                    return;
+                    done = !body.MoveNext();
                 }
+                catch (Exception ex)
+                {
+                    Report(ex);
+                    done = true;
+                }
+                if (done)
+                    return;
+                waiting = body.Current;
+                yieldFrame = frame;
+                if (waiting is WaitForSeconds w)
+                    resumeAt = Time.time + w.seconds;
             }
         }
 
         internal static Object Clone(Object original)
         {
-            GameObject source = original as GameObject ?? ((Component)original).gameObject;
+            GameObject source = (GameObject)original;
             Dictionary<Object, Object> map = new Dictionary<Object, Object>(ReferenceEqualityComparer.Instance);
             GameObject copy = CopyTree(source, null, map);
             copy.name = source.name + "(Clone)";
             foreach (MonoBehaviour mb in map.Values.OfType<MonoBehaviour>())
                 Remap(mb, map);
             Awaken(copy);
-            return map[original];
+            return copy;
         }
 
         static GameObject CopyTree(GameObject source, Transform parent, Dictionary<Object, Object> map)
@@ -321,14 +301,6 @@ namespace UnityEngine
                     object value = f.GetValue(mb);
                     if (value is Object o && map.TryGetValue(o, out Object mapped))
                         f.SetValue(mb, mapped);
-                    else if (value is IList list && (f.FieldType.IsArray || f.FieldType.IsGenericType))
-                    {
-                        IList copy = f.FieldType.IsArray ? (IList)((Array)list).Clone() : (IList)Activator.CreateInstance(f.FieldType, list);
-                        for (int i = 0; i < copy.Count; i++)
-                            if (copy[i] is Object e && map.TryGetValue(e, out Object m))
-                                copy[i] = m;
-                        f.SetValue(mb, copy);
-                    }
                 }
             }
         }

@@ -98,9 +98,8 @@ namespace UnityEngine
                 EngineHost.objects.Add(this);
         }
 
-        public GameObject gameObject => this;
         public bool activeSelf => active;
-        public bool activeInHierarchy =>
+        internal bool activeInHierarchy =>
             active && !destroyed && !isAsset && (transform.parent == null || transform.parent.gameObject.activeInHierarchy);
 
         public void SetActive(bool value)
@@ -144,7 +143,6 @@ namespace UnityEngine
 
         public GameObject gameObject => go;
         public Transform transform => go.transform;
-        public string tag => go.tag;
 
         public override string name
         {
@@ -182,7 +180,7 @@ namespace UnityEngine
         public Transform parent { get; private set; }
         public Vector3 eulerAngles;
 
-        public Transform root => parent == null ? this : parent.root;
+        internal Transform root => parent == null ? this : parent.root;
 
         public void SetParent(Transform newParent)
         {

@@ -13,8 +13,7 @@ namespace UnityEngine.SceneManagement
 {
     public enum LoadSceneMode
     {
-        Single,
-        Additive
+        Single
     }
 
     public struct Scene
@@ -72,18 +71,11 @@ namespace UnityEngine.SceneManagement
 
 namespace UnityEngine.Analytics
 {
-    public enum AnalyticsResult
-    {
-        Ok
-    }
-
     public static class Analytics
     {
-        public static AnalyticsResult CustomEvent(string customEventName)
+        public static void CustomEvent(string customEventName)
         {
             Debug.Log("Analytics event: " + customEventName);
-            EngineHost.AnalyticsEvents.Add(customEventName);
-            return AnalyticsResult.Ok;
         }
     }
 }

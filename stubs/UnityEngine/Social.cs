@@ -20,7 +20,7 @@ namespace UnityEngine.SocialPlatforms
     /// <summary>Unity's local platform: signs in at once and keeps each reported achievement.</summary>
     public class Local : ISocialPlatform, ILocalUser
     {
-        public readonly Dictionary<string, double> achievements = new Dictionary<string, double>();
+        readonly Dictionary<string, double> achievements = new Dictionary<string, double>();
         public ILocalUser localUser => this;
 
         public void Authenticate(Action<bool> callback)
@@ -42,7 +42,7 @@ namespace UnityEngine
     {
         static ISocialPlatform active;
 
-        public static ISocialPlatform Active
+        internal static ISocialPlatform Active
         {
             get => active ?? (active = new Local());
             set => active = value;

@@ -18,7 +18,7 @@ namespace UnityEngine
 
         public WWW(string url)
         {
-            string setting = Environment.GetEnvironmentVariable("http_proxy") ?? Environment.GetEnvironmentVariable("HTTP_PROXY");
+            string setting = Environment.GetEnvironmentVariable("http_proxy");
             if (client == null || setting != proxy)
             {
                 proxy = setting;
@@ -44,7 +44,7 @@ namespace UnityEngine
             }
         }
 
-        public byte[] bytes { get; }
+        byte[] bytes { get; }
         public string error { get; }
         public string text => Encoding.UTF8.GetString(bytes);
         public bool isDone => true;
@@ -115,14 +115,14 @@ namespace UnityEngine
     public class Texture : Object
     {
         public virtual int width { get; protected set; }
-        public virtual int height { get; protected set; }
+        protected virtual int height { get; set; }
     }
 
     public class Texture2D : Texture
     {
         internal static readonly Texture2D white = new Texture2D(4, 4);
 
-        public Texture2D(int width, int height)
+        internal Texture2D(int width, int height)
         {
             this.width = width;
             this.height = height;
