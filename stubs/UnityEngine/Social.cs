@@ -42,7 +42,7 @@ namespace UnityEngine
     {
         static ISocialPlatform active;
 
-        internal static ISocialPlatform Active
+        public static ISocialPlatform Active
         {
             get => active ?? (active = new Local());
             set => active = value;
