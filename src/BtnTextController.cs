@@ -279,18 +279,16 @@ public class BtnTextController : MonoBehaviour
   void GetActorPhoto()
   {
     RawImage actorImage = (RawImage)FindObjectOfType(typeof(RawImage));
-    // A disabled image is left as it is and nothing is loaded.
-    if (actorImage.enabled)
+    // A question without a photo hides the image, so no earlier photo stays beside it.
+    if (photoNo != "-1")
     {
-      if (photoNo != "-1")
-      {
-        actorImage.texture = DownloadPhotoBundle.bundle.LoadAsset(photoNo) as Texture;
-        EMMotionManager.Open("Motion73e17");
-      }
-      else
-      {
-        actorImage.enabled = true;
-      }
+      actorImage.enabled = true;
+      actorImage.texture = DownloadPhotoBundle.bundle.LoadAsset(photoNo) as Texture;
+      EMMotionManager.Open("Motion73e17");
+    }
+    else
+    {
+      actorImage.enabled = false;
     }
   }
 }

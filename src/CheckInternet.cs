@@ -1,13 +1,14 @@
 using UnityEngine;
 using System.Net;
+using System.Threading.Tasks;
 using UnityEngine.UI;
 using UnityEngine.SceneManagement;
 
 public class CheckInternet : MonoBehaviour {
     public Canvas parent;
 
-    public void CheckInternetConnection() {
-        if (!CheckForInternetConnection()) {
+    public async void CheckInternetConnection() {
+        if (!await CheckForInternetConnection()) {
             GameObject obj = (GameObject)Instantiate(Resources.Load("NoInternet", typeof(GameObject)));
             obj.transform.SetParent(parent.transform, false);
         } else {
@@ -20,10 +21,10 @@ public class CheckInternet : MonoBehaviour {
         }
     }
 
-    public static bool CheckForInternetConnection() {
+    public static async Task<bool> CheckForInternetConnection() {
         try {
             using (var client = new WebClient()) {
-                using (var stream = client.OpenRead("http://www.google.com")) {
+                using (var stream = await client.OpenReadTaskAsync("http://www.google.com")) {
                     return true;
                 }
             }

@@ -42,8 +42,10 @@ public class DownloadPhotoBundle : MonoBehaviour {
 		using (www = WWW.LoadFromCacheOrDownload (BundleURL,version)) {
 			yield return www;
 
-			if (www.error != null)
-				throw new Exception ("WWW download had an error:" + www.error);
+			if (www.error != null) {
+				noInternetCon.SetActive(true);
+				yield break;
+			}
 
 			bundle = www.assetBundle;
 			print ("WWW.PROGRESS after " + www.progress);
@@ -84,7 +86,7 @@ public class DownloadPhotoBundle : MonoBehaviour {
 	
 	// Update is called once per frame
 	void Update () {
-		if (!hasDownloaded) {
+		if (!hasDownloaded && !noInternetCon.activeSelf) {
 			loader.SetActive (true);
 		} else {
 			loader.SetActive (false);

@@ -1,6 +1,7 @@
 using UnityEngine;
 using UnityEngine.UI;
 using UnityEngine.SceneManagement;
+using System.Threading.Tasks;
 
 public class IsFBConnect : MonoBehaviour {
 
@@ -18,12 +19,12 @@ public class IsFBConnect : MonoBehaviour {
    
 
 
-	void Awake()
+	async void Awake()
 	{
 		// If have internet connection and GameSparks loaded
 		// And it is login screen fire up facebook login stuff
 		if (SceneManager.GetActiveScene ().name == "MainLogin") {
-			if (!CheckForInternetConnection ()) {
+			if (!await CheckForInternetConnection ()) {
 
 				noInternet.SetActive (true);
 				facebookBtn.SetActive (false);
@@ -71,12 +72,12 @@ public class IsFBConnect : MonoBehaviour {
 		}
 	}
 	// Check Internet Connection
-	private bool CheckForInternetConnection()
+	private async Task<bool> CheckForInternetConnection()
 	{
 		try
 		{
 			using (var client = new System.Net.WebClient())
-			using (client.OpenRead("http://www.google.com"))
+			using (await client.OpenReadTaskAsync("http://www.google.com"))
 				return true;
 		}
 		catch

@@ -3,6 +3,7 @@ using System.Collections;
 using UnityEngine.SceneManagement;
 using UTNotifications;
 using System.Collections.Generic;
+using System.Threading.Tasks;
 using UnityEngine.UI;
 using UnityEngine.Analytics;
 using Facebook.Unity;
@@ -126,7 +127,7 @@ public class LevelManager : MonoBehaviour {
 
 	}
 
-	public void CheckInternetConnection() {
+	public async void CheckInternetConnection() {
 
 
 		// just incase GameSparks didn't connect before 
@@ -139,7 +140,7 @@ public class LevelManager : MonoBehaviour {
 
 	
 
-		if (!CheckForInternetConnection()) {
+		if (!await CheckForInternetConnection()) {
 		
 			var NoInternetCon = (GameObject)Instantiate (Resources.Load ("NoInternet", typeof(GameObject)));
 			NoInternetCon.transform.SetParent (parent.transform, false);
@@ -161,12 +162,12 @@ public class LevelManager : MonoBehaviour {
 	}
 
 	// Check Internet Connection
-	bool CheckForInternetConnection()
+	async Task<bool> CheckForInternetConnection()
 	{
 		try
 		{
 			using (var client = new System.Net.WebClient())
-			using (client.OpenRead("http://www.google.com"))
+			using (await client.OpenReadTaskAsync("http://www.google.com"))
 				return true;
 		}
 		catch

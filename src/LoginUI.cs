@@ -44,6 +44,11 @@ public class LoginUI : MonoBehaviour
 		GS.GameSparksAvailable += OnGameSparksConnected;
 	}
 
+	void OnDestroy()
+	{
+		GS.GameSparksAvailable -= OnGameSparksConnected;
+	}
+
 	void OnGameSparksConnected(bool _isConnected)
     {
         if(_isConnected)
@@ -65,13 +70,17 @@ public class LoginUI : MonoBehaviour
 	
 	public void UserAuthentication_Bttn()
 	{
-			
+			// Credentials are remembered, and the main menu loads, only once they signed in.
+			Action signedIn = () => {
 			if(!PlayerPrefs.HasKey(ppuserEmail))
 			{
 				PlayerPrefs.SetString(ppuserEmail, userNameInput.text);
 				PlayerPrefs.SetString(ppuserPass, passwordInput.text);
 				PlayerPrefs.Save();
 			}
+			Resources.UnloadUnusedAssets();
+			SceneManager.LoadScene("main Menu");
+			};
 
 			new AuthenticationRequest()
 				.SetUserName(userNameInput.text)
@@ -81,6 +90,7 @@ public class LoginUI : MonoBehaviour
 						{
 						userNameField=auth_response.DisplayName;
 						userId = auth_response.UserId;
+						signedIn ();
 					}
 				else
 					{
@@ -93,6 +103,7 @@ public class LoginUI : MonoBehaviour
 									if (!reg_response.HasErrors) {
 										userNameField = reg_response.DisplayName;
 										userId = reg_response.UserId;
+										signedIn ();
 									}
 								}
 								);
@@ -100,8 +111,6 @@ public class LoginUI : MonoBehaviour
 					}
 				}
 			);
-			Resources.UnloadUnusedAssets();
-			SceneManager.LoadScene("main Menu");
 	}
 
 	public void DeviceAuthentication()

@@ -61,13 +61,12 @@ public class ResetScore : MonoBehaviour {
             // The response is read only when the player has a rank; otherwise lbPoints and lbCoins
             // keep whatever they held before, zero on a fresh instance, and those values are still
             // written below.
-            if(response.BaseData.GetGSData("highScoreLeaderboard").GetNumber("rank")!=null)
+            if(response.BaseData.GetGSData("highScoreLeaderboard")?.GetNumber("rank")!=null)
             {
                 // The score comes from the "score" field of the score board and coins from the
-                // "coins" field of the coin board; a missing field makes .Value throw inside the
-                // callback.
+                // "coins" field of the coin board; without a coin entry lbCoins keeps its value.
                 lbPoints = (int)response.BaseData.GetGSData("highScoreLeaderboard").GetNumber("score").Value;
-                lbCoins = (int)response.BaseData.GetGSData("coinLeaderboard").GetNumber("coins").Value;
+                lbCoins = (int)(response.BaseData.GetGSData("coinLeaderboard")?.GetNumber("coins") ?? lbCoins);
             }
                 ScoreSystem.score = lbPoints;
                 ScoreSystem.coins = lbCoins;

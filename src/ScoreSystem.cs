@@ -73,7 +73,7 @@ public class ScoreSystem : MonoBehaviour {
     {
         if(File.Exists(Application.persistentDataPath + "/playerInfo.dat"))
         {
-            FileStream fs = File.Open(Application.persistentDataPath + "/playerInfo.dat", FileMode.Open);
+            using FileStream fs = File.Open(Application.persistentDataPath + "/playerInfo.dat", FileMode.Open);
             BinaryReader br = new BinaryReader(fs);
             if (br.ReadString() != SaveFormatMarker)
             {

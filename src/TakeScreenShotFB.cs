@@ -9,7 +9,7 @@ public class TakeScreenShotFB : MonoBehaviour {
 
 	public Button takeScreeshotBtn;
 
-	void start () {
+	void Start () {
 		takeScreeshotBtn.GetComponent<Image>().enabled = true;
 	}
 
@@ -31,7 +31,9 @@ public class TakeScreenShotFB : MonoBehaviour {
 		// Read screen contents into the texture
 		tex.ReadPixels( new Rect(0f, 0f, width, height), 0, 0 );
 		tex.Apply();
+		takeScreeshotBtn.GetComponent<Image>().enabled = true;
 		byte[] screenshot = tex.EncodeToPNG();
+		Destroy(tex);
 
 		var wwwForm = new WWWForm();
 		

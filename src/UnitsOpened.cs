@@ -125,9 +125,9 @@ public class UnitsOpened : MonoBehaviour {
         if (ScoreSystem.coins >=  150 && ScoreSystem.coins <  300) {
             coinsHad = ScoreSystem.coins;
             unitOpenTemp = 2;
-            // The notice and save happen only when the tier differs from the stored one, so
-            // repeated starts within a band show nothing.
-            if (unitsOpen != unitOpenTemp){
+            // The notice and save happen only when the tier is above the stored one, so repeated
+            // starts within a band, or after coins were spent, show nothing.
+            if (unitsOpen < unitOpenTemp){
                 unitsOpen = 2;
                 // Saved immediately so the unlock survives the app being killed before a normal
                 // quit.
@@ -142,7 +142,7 @@ public class UnitsOpened : MonoBehaviour {
         if (ScoreSystem.coins >=  300 && ScoreSystem.coins <  450) {
             coinsHad = ScoreSystem.coins;
             unitOpenTemp = 3;
-            if (unitsOpen != unitOpenTemp){
+            if (unitsOpen < unitOpenTemp){
                 unitsOpen = 3;
                 PlayerPrefs.SetInt("UnitsOpen", 3);
                 PlayerPrefs.Save();
@@ -154,7 +154,7 @@ public class UnitsOpened : MonoBehaviour {
         if (ScoreSystem.coins >=  450 && ScoreSystem.coins <  600) {
             coinsHad = ScoreSystem.coins;
             unitOpenTemp = 4;
-            if (unitsOpen != unitOpenTemp){
+            if (unitsOpen < unitOpenTemp){
                 unitsOpen = 4;
                 PlayerPrefs.SetInt("UnitsOpen", 4);
                 PlayerPrefs.Save();
@@ -166,7 +166,7 @@ public class UnitsOpened : MonoBehaviour {
         if (ScoreSystem.coins >=  600 && ScoreSystem.coins <  750) {
             coinsHad = ScoreSystem.coins;
             unitOpenTemp = 5;
-            if (unitsOpen != unitOpenTemp){
+            if (unitsOpen < unitOpenTemp){
                 unitsOpen = 5;
                 PlayerPrefs.SetInt("UnitsOpen", 5);
                 PlayerPrefs.Save();
@@ -177,7 +177,7 @@ public class UnitsOpened : MonoBehaviour {
         if (ScoreSystem.coins >=  750 && ScoreSystem.coins <  900) {
             coinsHad = ScoreSystem.coins;
             unitOpenTemp = 6;
-            if (unitsOpen != unitOpenTemp){
+            if (unitsOpen < unitOpenTemp){
                 unitsOpen = 6;
                 PlayerPrefs.SetInt("UnitsOpen", 6);
                 PlayerPrefs.Save();
@@ -188,7 +188,7 @@ public class UnitsOpened : MonoBehaviour {
         if (ScoreSystem.coins >=  900 && ScoreSystem.coins < 1050) {
             coinsHad = ScoreSystem.coins;
             unitOpenTemp = 7;
-            if (unitsOpen != unitOpenTemp){
+            if (unitsOpen < unitOpenTemp){
                 unitsOpen = 7;
                 PlayerPrefs.SetInt("UnitsOpen", 7);
                 PlayerPrefs.Save();
@@ -200,7 +200,7 @@ public class UnitsOpened : MonoBehaviour {
         if (ScoreSystem.coins >= 1050 && ScoreSystem.coins < 1200) {
             coinsHad = ScoreSystem.coins;
             unitOpenTemp = 8;
-            if (unitsOpen != unitOpenTemp){
+            if (unitsOpen < unitOpenTemp){
                 unitsOpen = 8;
                 PlayerPrefs.SetInt("UnitsOpen", 8);
                 PlayerPrefs.Save();
@@ -211,7 +211,7 @@ public class UnitsOpened : MonoBehaviour {
         if (ScoreSystem.coins >= 1200 && ScoreSystem.coins < 1350) {
             coinsHad = ScoreSystem.coins;
             unitOpenTemp = 9;
-            if (unitsOpen != unitOpenTemp){
+            if (unitsOpen < unitOpenTemp){
                 unitsOpen = 9;
                 PlayerPrefs.SetInt("UnitsOpen", 9);
                 PlayerPrefs.Save();
@@ -222,7 +222,7 @@ public class UnitsOpened : MonoBehaviour {
         if (ScoreSystem.coins >= 1350 && ScoreSystem.coins < 1500) {
             coinsHad = ScoreSystem.coins;
             unitOpenTemp = 10;
-            if (unitsOpen != unitOpenTemp){
+            if (unitsOpen < unitOpenTemp){
                 unitsOpen = 10;
                 PlayerPrefs.SetInt("UnitsOpen", 10);
                 PlayerPrefs.Save();
@@ -234,7 +234,7 @@ public class UnitsOpened : MonoBehaviour {
         if (ScoreSystem.coins >= 1500 && ScoreSystem.coins < 1650) {
             coinsHad = ScoreSystem.coins;
             unitOpenTemp = 11;
-            if (unitsOpen != unitOpenTemp){
+            if (unitsOpen < unitOpenTemp){
                 unitsOpen = 11;
                 PlayerPrefs.SetInt("UnitsOpen", 11);
                 PlayerPrefs.Save();
@@ -246,7 +246,7 @@ public class UnitsOpened : MonoBehaviour {
         if (ScoreSystem.coins >= 1650 && ScoreSystem.coins < 1800) {
             coinsHad = ScoreSystem.coins;
             unitOpenTemp = 12;
-            if (unitsOpen != unitOpenTemp) {
+            if (unitsOpen < unitOpenTemp) {
                 unitsOpen = 12;
                 PlayerPrefs.SetInt("UnitsOpen", 12);
                 PlayerPrefs.Save();
@@ -258,7 +258,7 @@ public class UnitsOpened : MonoBehaviour {
         if (ScoreSystem.coins >= 1800 && ScoreSystem.coins < 1950) {
             coinsHad = ScoreSystem.coins;
             unitOpenTemp = 13;
-            if (unitsOpen != unitOpenTemp) {
+            if (unitsOpen < unitOpenTemp) {
                 unitsOpen = 13;
                 PlayerPrefs.SetInt("UnitsOpen", 13);
                 PlayerPrefs.Save();
@@ -269,7 +269,7 @@ public class UnitsOpened : MonoBehaviour {
         if (ScoreSystem.coins >= 1950 && ScoreSystem.coins < 2100) {
             coinsHad = ScoreSystem.coins;
             unitOpenTemp = 14;
-            if (unitsOpen != unitOpenTemp) {
+            if (unitsOpen < unitOpenTemp) {
                 unitsOpen = 14;
                 PlayerPrefs.SetInt("UnitsOpen", 14);
                 PlayerPrefs.Save();
@@ -280,7 +280,7 @@ public class UnitsOpened : MonoBehaviour {
         if (ScoreSystem.coins >= 2100 && ScoreSystem.coins < 2250) {
             coinsHad = ScoreSystem.coins;
             unitOpenTemp = 15;
-            if (unitsOpen != unitOpenTemp) {
+            if (unitsOpen < unitOpenTemp) {
                 unitsOpen = 15;
                 PlayerPrefs.SetInt("UnitsOpen", 15);
                 PlayerPrefs.Save();
@@ -292,7 +292,7 @@ public class UnitsOpened : MonoBehaviour {
         if (ScoreSystem.coins >= 2250 && ScoreSystem.coins < 2400) {
             coinsHad = ScoreSystem.coins;
             unitOpenTemp = 16;
-            if (unitsOpen != unitOpenTemp) {
+            if (unitsOpen < unitOpenTemp) {
                 unitsOpen = 16;
                 PlayerPrefs.SetInt("UnitsOpen", 16);
                 PlayerPrefs.Save();
@@ -304,7 +304,7 @@ public class UnitsOpened : MonoBehaviour {
         if (ScoreSystem.coins >= 2400 && ScoreSystem.coins < 2550) {
             coinsHad = ScoreSystem.coins;
             unitOpenTemp = 17;
-            if (unitsOpen != unitOpenTemp) {
+            if (unitsOpen < unitOpenTemp) {
                 unitsOpen = 17;
                 PlayerPrefs.SetInt("UnitsOpen", 17);
                 PlayerPrefs.Save();
@@ -315,7 +315,7 @@ public class UnitsOpened : MonoBehaviour {
         if (ScoreSystem.coins >= 2550 && ScoreSystem.coins < 2700) {
             coinsHad = ScoreSystem.coins;
             unitOpenTemp = 18;
-            if (unitsOpen != unitOpenTemp) {
+            if (unitsOpen < unitOpenTemp) {
                 unitsOpen = 18;
                 PlayerPrefs.SetInt("UnitsOpen", 18);
                 PlayerPrefs.Save();
@@ -326,7 +326,7 @@ public class UnitsOpened : MonoBehaviour {
         if (ScoreSystem.coins >= 2700 && ScoreSystem.coins < 2850) {
             coinsHad = ScoreSystem.coins;
             unitOpenTemp = 19;
-            if (unitsOpen != unitOpenTemp) {
+            if (unitsOpen < unitOpenTemp) {
                 unitsOpen = 19;
                 PlayerPrefs.SetInt("UnitsOpen", 19);
                 PlayerPrefs.Save();
@@ -338,7 +338,7 @@ public class UnitsOpened : MonoBehaviour {
         if (ScoreSystem.coins >= 2850 && ScoreSystem.coins < 3000) {
             coinsHad = ScoreSystem.coins;
             unitOpenTemp = 20;
-            if (unitsOpen != unitOpenTemp) {
+            if (unitsOpen < unitOpenTemp) {
                 unitsOpen = 20;
                 PlayerPrefs.SetInt("UnitsOpen", 20);
                 PlayerPrefs.Save();
@@ -350,7 +350,7 @@ public class UnitsOpened : MonoBehaviour {
         if (ScoreSystem.coins >= 3000 && ScoreSystem.coins < 3150) {
             coinsHad = ScoreSystem.coins;
             unitOpenTemp = 21;
-            if (unitsOpen != unitOpenTemp) {
+            if (unitsOpen < unitOpenTemp) {
                 unitsOpen = 21;
                 PlayerPrefs.SetInt("UnitsOpen", 21);
                 PlayerPrefs.Save();
@@ -361,7 +361,7 @@ public class UnitsOpened : MonoBehaviour {
         if (ScoreSystem.coins >= 3150 && ScoreSystem.coins < 3300) {
             coinsHad = ScoreSystem.coins;
             unitOpenTemp = 22;
-            if (unitsOpen != unitOpenTemp) {
+            if (unitsOpen < unitOpenTemp) {
                 unitsOpen = 22;
                 PlayerPrefs.SetInt("UnitsOpen", 22);
                 PlayerPrefs.Save();
@@ -372,7 +372,7 @@ public class UnitsOpened : MonoBehaviour {
         if (ScoreSystem.coins >= 3300 && ScoreSystem.coins < 3450) {
             coinsHad = ScoreSystem.coins;
             unitOpenTemp = 23;
-            if (unitsOpen != unitOpenTemp) {
+            if (unitsOpen < unitOpenTemp) {
                 unitsOpen = 23;
                 PlayerPrefs.SetInt("UnitsOpen", 23);
                 PlayerPrefs.Save();
@@ -384,7 +384,7 @@ public class UnitsOpened : MonoBehaviour {
         if (ScoreSystem.coins >= 3450 && ScoreSystem.coins < 3600) {
             coinsHad = ScoreSystem.coins;
             unitOpenTemp = 24;
-            if (unitsOpen != unitOpenTemp) {
+            if (unitsOpen < unitOpenTemp) {
                 unitsOpen = 24;
                 PlayerPrefs.SetInt("UnitsOpen", 24);
                 PlayerPrefs.Save();
@@ -396,7 +396,7 @@ public class UnitsOpened : MonoBehaviour {
         if (ScoreSystem.coins >= 3600 && ScoreSystem.coins < 3750) {
             coinsHad = ScoreSystem.coins;
             unitOpenTemp = 25;
-            if (unitsOpen != unitOpenTemp) {
+            if (unitsOpen < unitOpenTemp) {
                 unitsOpen = 25;
                 PlayerPrefs.SetInt("UnitsOpen", 25);
                 PlayerPrefs.Save();
@@ -407,7 +407,7 @@ public class UnitsOpened : MonoBehaviour {
         if (ScoreSystem.coins >= 3750 && ScoreSystem.coins < 3900) {
             coinsHad = ScoreSystem.coins;
             unitOpenTemp = 26;
-            if (unitsOpen != unitOpenTemp) {
+            if (unitsOpen < unitOpenTemp) {
                 unitsOpen = 26;
                 PlayerPrefs.SetInt("UnitsOpen", 26);
                 PlayerPrefs.Save();
@@ -418,7 +418,7 @@ public class UnitsOpened : MonoBehaviour {
         if (ScoreSystem.coins >= 3900 && ScoreSystem.coins < 4050) {
             coinsHad = ScoreSystem.coins;
             unitOpenTemp = 27;
-            if (unitsOpen != unitOpenTemp) {
+            if (unitsOpen < unitOpenTemp) {
                 unitsOpen = 27;
                 PlayerPrefs.SetInt("UnitsOpen", 27);
                 PlayerPrefs.Save();
@@ -430,7 +430,7 @@ public class UnitsOpened : MonoBehaviour {
         if (ScoreSystem.coins >= 4050 && ScoreSystem.coins < 4200) {
             coinsHad = ScoreSystem.coins;
             unitOpenTemp = 28;
-            if (unitsOpen != unitOpenTemp) {
+            if (unitsOpen < unitOpenTemp) {
                 unitsOpen = 28;
                 PlayerPrefs.SetInt("UnitsOpen", 28);
                 PlayerPrefs.Save();
@@ -442,7 +442,7 @@ public class UnitsOpened : MonoBehaviour {
         if (ScoreSystem.coins >= 4200 && ScoreSystem.coins < 4350) {
             coinsHad = ScoreSystem.coins;
             unitOpenTemp = 29;
-            if (unitsOpen != unitOpenTemp) {
+            if (unitsOpen < unitOpenTemp) {
                 unitsOpen = 29;
                 PlayerPrefs.SetInt("UnitsOpen", 29);
                 PlayerPrefs.Save();
@@ -453,7 +453,7 @@ public class UnitsOpened : MonoBehaviour {
         if (ScoreSystem.coins >= 4350 && ScoreSystem.coins < 4500) {
             coinsHad = ScoreSystem.coins;
             unitOpenTemp = 30;
-            if (unitsOpen != unitOpenTemp) {
+            if (unitsOpen < unitOpenTemp) {
                 unitsOpen = 30;
                 PlayerPrefs.SetInt("UnitsOpen", 30);
                 PlayerPrefs.Save();
@@ -464,7 +464,7 @@ public class UnitsOpened : MonoBehaviour {
         if (ScoreSystem.coins >= 4500 && ScoreSystem.coins < 4650) {
             coinsHad = ScoreSystem.coins;
             unitOpenTemp = 31;
-            if (unitsOpen != unitOpenTemp) {
+            if (unitsOpen < unitOpenTemp) {
                 unitsOpen = 31;
                 PlayerPrefs.SetInt("UnitsOpen", 31);
                 PlayerPrefs.Save();
@@ -476,7 +476,7 @@ public class UnitsOpened : MonoBehaviour {
         if (ScoreSystem.coins >= 4650 && ScoreSystem.coins < 4800) {
             coinsHad = ScoreSystem.coins;
             unitOpenTemp = 32;
-            if (unitsOpen != unitOpenTemp) {
+            if (unitsOpen < unitOpenTemp) {
                 unitsOpen = 32;
                 PlayerPrefs.SetInt("UnitsOpen", 32);
                 PlayerPrefs.Save();
@@ -487,7 +487,7 @@ public class UnitsOpened : MonoBehaviour {
         if (ScoreSystem.coins >= 4800 && ScoreSystem.coins < 4950) {
             coinsHad = ScoreSystem.coins;
             unitOpenTemp = 33;
-            if (unitsOpen != unitOpenTemp) {
+            if (unitsOpen < unitOpenTemp) {
                 unitsOpen = 33;
                 PlayerPrefs.SetInt("UnitsOpen", 33);
                 PlayerPrefs.Save();
@@ -499,7 +499,7 @@ public class UnitsOpened : MonoBehaviour {
         if (ScoreSystem.coins >= 4950 && ScoreSystem.coins < 5100) {
             coinsHad = ScoreSystem.coins;
             unitOpenTemp = 34;
-            if (unitsOpen != unitOpenTemp) {
+            if (unitsOpen < unitOpenTemp) {
                 unitsOpen = 34;
                 PlayerPrefs.SetInt("UnitsOpen", 34);
                 PlayerPrefs.Save();
@@ -511,7 +511,7 @@ public class UnitsOpened : MonoBehaviour {
         if (ScoreSystem.coins >= 5100 && ScoreSystem.coins < 5250) {
             coinsHad = ScoreSystem.coins;
             unitOpenTemp = 35;
-            if (unitsOpen != unitOpenTemp) {
+            if (unitsOpen < unitOpenTemp) {
                 unitsOpen = 35;
                 PlayerPrefs.SetInt("UnitsOpen", 35);
                 PlayerPrefs.Save();
@@ -524,7 +524,7 @@ public class UnitsOpened : MonoBehaviour {
         if (ScoreSystem.coins >= 5250) {
             coinsHad = ScoreSystem.coins;
             unitOpenTemp = 36;
-            if (unitsOpen != unitOpenTemp) {
+            if (unitsOpen < unitOpenTemp) {
                 unitsOpen = 36;
                 PlayerPrefs.SetInt("UnitsOpen", 36);
                 PlayerPrefs.Save();

@@ -1,11 +1,13 @@
 // Stand-in for the Unity engine: the host's side. The engine's player loop (Step), the build's
-// scene list, coroutines on a virtual clock, and what the engine showed outside the scripts
-// (URLs opened, the last GUI box, quitting). Used by the example and the tests.
+// scene list, coroutines on a virtual clock, the main thread's synchronization context (awaits
+// resume in a frame, as in Unity), and what the engine showed outside the scripts (URLs opened,
+// the last GUI box, quitting). Used by the example and the tests.
 using System;
 using System.Collections;
 using System.Collections.Generic;
 using System.Linq;
 using System.Reflection;
+using System.Threading;
 using UnityEngine.SceneManagement;
 
 namespace UnityEngine
@@ -16,6 +18,7 @@ namespace UnityEngine
         internal static readonly List<Object> destroyQueue = new List<Object>();
         static readonly List<Routine> routines = new List<Routine>();
         static readonly Dictionary<(Type, string), MethodInfo> messages = new Dictionary<(Type, string), MethodInfo>();
+        static MainThreadContext context = new MainThreadContext();
         internal static string[] scenes = new string[0];
         internal static Scene activeScene;
         static string pendingScene;
@@ -35,6 +38,7 @@ namespace UnityEngine
             objects.Clear();
             destroyQueue.Clear();
             routines.Clear();
+            context = new MainThreadContext();
             scenes = buildScenes;
             activeScene = new Scene(buildScenes[0], 0);
             pendingScene = null;
@@ -58,6 +62,7 @@ namespace UnityEngine
         public static void Step(float deltaTime = 0.02f)
         {
             Time.deltaTime = deltaTime;
+            context.RunAwaits();
             if (pendingScene != null)
                 LoadPending();
             foreach (Behaviour b in Behaviours().Where(b => !b.started).ToList())
@@ -140,6 +145,7 @@ namespace UnityEngine
             {
                 if (c.awoken || c.destroyed)
                     continue;
+                SynchronizationContext.SetSynchronizationContext(context);
                 c.awoken = true;
                 Send(c, "Awake");
             }
@@ -159,7 +165,11 @@ namespace UnityEngine
                 c.go.components.Remove(c);
                 return;
             }
-            GameObject g = (GameObject)o;
+            if (!(o is GameObject g))
+            {
+                o.destroyed = true;
+                return;
+            }
             foreach (Transform child in g.transform.children.ToList())
                 DestroyNow(child.gameObject);
             foreach (Component comp in g.components)
@@ -206,10 +216,71 @@ namespace UnityEngine
 
         internal static Coroutine StartCoroutine(MonoBehaviour owner, IEnumerator routine)
         {
+            SynchronizationContext.SetSynchronizationContext(context);
             Routine r = new Routine { owner = owner, body = routine };
             routines.Add(r);
             r.Advance();
             return new Coroutine();
+        }
+
+        /// <summary>
+        /// The main thread's context: an await resumes in the next frame. A frame waits for the
+        /// scripts' pending async work (a real request behind it), as the WWW stand-in does.
+        /// </summary>
+        sealed class MainThreadContext : SynchronizationContext
+        {
+            readonly Queue<(SendOrPostCallback, object)> posts = new Queue<(SendOrPostCallback, object)>();
+            int pending;
+
+            public override void Post(SendOrPostCallback d, object state)
+            {
+                lock (posts)
+                {
+                    posts.Enqueue((d, state));
+                    Monitor.PulseAll(posts);
+                }
+            }
+
+            public override void OperationStarted()
+            {
+                lock (posts)
+                    pending++;
+            }
+
+            public override void OperationCompleted()
+            {
+                lock (posts)
+                {
+                    pending--;
+                    Monitor.PulseAll(posts);
+                }
+            }
+
+            internal void RunAwaits()
+            {
+                while (true)
+                {
+                    (SendOrPostCallback d, object state) post;
+                    lock (posts)
+                    {
+                        while (posts.Count == 0 && pending > 0)
+                            if (!Monitor.Wait(posts, TimeSpan.FromSeconds(30)))
+                                return;
+                        if (posts.Count == 0)
+                            return;
+                        post = posts.Dequeue();
+                    }
+                    SynchronizationContext.SetSynchronizationContext(this);
+                    try
+                    {
+                        post.d(post.state);
+                    }
+                    catch (Exception ex)
+                    {
+                        Report(ex);
+                    }
+                }
+            }
         }
 
         class Routine

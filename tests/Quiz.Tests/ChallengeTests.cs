@@ -1,6 +1,8 @@
 using System;
 using System.Collections.Generic;
+using System.Diagnostics;
 using System.Linq;
+using System.Net.Sockets;
 using GameSparks.Api.Requests;
 using UnityEngine;
 using UnityEngine.UI;
@@ -117,9 +119,14 @@ public class ChallengeTests : GameTest
         CheckInternet check = Scenes.Add<CheckInternet>("CheckInternet", c => c.parent = canvas);
         level.CheckInternetConnection();
         check.CheckInternetConnection();
-        Online(false);
+        EngineHost.Step();
+        TcpListener stalled = Stalled();
+        Stopwatch clock = Stopwatch.StartNew();
         level.CheckInternetConnection();
         check.CheckInternetConnection();
+        Assert.True(clock.Elapsed.TotalSeconds < 5);
+        stalled.Stop();
+        EngineHost.Step();
         Assert.Equal(new[] { "NoFacebookConnect", "NoFacebookConnect", "NoInternet", "NoInternet" },
             canvas.transform.children.Select(c => c.name.Replace("(Clone)", "")));
         Online(true);

@@ -5,6 +5,8 @@ using System;
 using System.Diagnostics;
 using System.IO;
 using System.Linq;
+using System.Net;
+using System.Net.Sockets;
 using System.Reflection;
 using UnityEngine;
 using UnityEngine.SceneManagement;
@@ -44,11 +46,21 @@ public abstract class GameTest : IDisposable
     }
 
     /// <summary>Points http_proxy at the content server, or at a closed port.</summary>
-    protected static void Online(bool online)
+    protected static void Online(bool online) => Proxy(online ? server : "http://127.0.0.1:1");
+
+    static void Proxy(string proxy)
     {
-        string proxy = online ? server : "http://127.0.0.1:1";
         Environment.SetEnvironmentVariable("http_proxy", proxy);
         System.Net.WebRequest.DefaultWebProxy = new System.Net.WebProxy(proxy);
+    }
+
+    /// <summary>Points http_proxy at a port that takes connections and never answers, until stopped.</summary>
+    protected static TcpListener Stalled()
+    {
+        TcpListener listener = new TcpListener(IPAddress.Loopback, 0);
+        listener.Start();
+        Proxy("http://127.0.0.1:" + ((IPEndPoint)listener.LocalEndpoint).Port);
+        return listener;
     }
 
     static string StartServer()

@@ -245,11 +245,12 @@ public class MenuTests : GameTest
         TakeScreenShotFB shot = Scenes.Add<TakeScreenShotFB>("TakeScreenShotFB", s => s.takeScreeshotBtn = Scenes.Add<Button>("ShotBtn"));
         shot.takeScreeshotBtn.gameObject.AddComponent<Image>();
         shot.TakeScreenshotNShare();
+        Assert.False(shot.takeScreeshotBtn.GetComponent<Image>().enabled);
         EngineHost.Step();
         var post = FB.ApiCalls.Single();
         Assert.Equal(("me/photos", HttpMethod.POST), (post.Query, post.Method));
         Assert.NotEmpty(post.Form.binaryData["image"]);
-        Assert.False(shot.takeScreeshotBtn.GetComponent<Image>().enabled);
+        Assert.True(shot.takeScreeshotBtn.GetComponent<Image>().enabled);
     }
 
     [Fact]

@@ -188,9 +188,14 @@ public class PlayTests : GameTest
             EngineHost.Run(1f);
             Assert.Equal(play, Scene);
         }
+        UnitSelect.unit = "99";
+        Go("Countdown", 0.5f);
+        Assert.True(Scenes.Find<DownloadPhotoBundle>().noInternetCon.activeSelf);
+        Assert.False(Scenes.Find<DownloadPhotoBundle>().loader.activeSelf);
         Online(false);
         Go("Countdown");
         Assert.True(Scenes.Find<DownloadPhotoBundle>().noInternetCon.activeSelf);
+        Assert.False(Scenes.Find<DownloadPhotoBundle>().loader.activeSelf);
         Assert.NotEqual("Done!", Scenes.Label("Message").text);
     }
 
@@ -198,10 +203,15 @@ public class PlayTests : GameTest
     public void J13_AnswersShowGreenOrRedAndScoreByTimeLeft()
     {
         AudioSource sfx = Sound().efxSource;
-        Unit("actors", "PlayActors");
+        BtnTextController actors = Unit("actors", "PlayActors");
         Assert.Equal(400, Scenes.Find<RawImage>().texture.width);
         Assert.True(Open("Motion73e17"));
         Assert.DoesNotContain("&", Scenes.Label("Question").text);
+        ReadFile.qanda[ReadFile.shuffledArray[1], 0] = "Who played Neo?";
+        actors.ShowAnswersLoop();
+        Assert.False(Scenes.Find<RawImage>().enabled);
+        actors.ShowAnswersLoop();
+        Assert.True(Scenes.Find<RawImage>().enabled);
         Unit("directors");
         CheckAnswer check = Scenes.Find<CheckAnswer>();
         Text question = check.question;
@@ -391,5 +401,16 @@ public class PlayTests : GameTest
             Assert.Equal(coins < 150, Open("Motiona518e"));
         }
         Assert.Equal(2, PlayerPrefs.GetInt("UnitsOpen"));
+    }
+
+    [Fact]
+    public void ARestartAfterCoinsWereSpentKeepsTheSavedTier()
+    {
+        PlayerPrefs.SetInt("UnitsOpen", 9);
+        ScoreSystem.coins = 1000;
+        Scenes.Add<UnitsOpened>("UnitsOpened", u => u.unitsOpenedNow = Scenes.Add<Text>("Message"));
+        EngineHost.Step();
+        Assert.False(Open("Motion13d69"));
+        Assert.Equal(9, PlayerPrefs.GetInt("UnitsOpen"));
     }
 }

@@ -1,5 +1,7 @@
+using System.Diagnostics;
 using System.IO;
 using System.Linq;
+using System.Net.Sockets;
 using Facebook.Unity;
 using GameSparks.Api.Requests;
 using UnityEngine;
@@ -56,8 +58,13 @@ public class SignInTests : GameTest
     [Fact]
     public void J2_LoginScreenShowsNoInternetButtonsOrWelcome()
     {
-        Online(false);
-        Launch();
+        TcpListener stalled = Stalled();
+        Stopwatch clock = Stopwatch.StartNew();
+        Scenes.Start();
+        Scenes.MainLogin();
+        Assert.True(clock.Elapsed.TotalSeconds < 5);
+        stalled.Stop();
+        EngineHost.Step();
         Assert.True(Scenes.Find<IsFBConnect>().noInternet.activeSelf);
 
         Online(true);
@@ -82,6 +89,7 @@ public class SignInTests : GameTest
         EngineHost.Step();
         Assert.Equal("MainLogin", Scene);
         Scenes.MainLogin();
+        EngineHost.Step();
         Assert.True(Scenes.Find<IsFBConnect>().facebookBtn.activeSelf);
     }
 
@@ -218,6 +226,11 @@ public class SignInTests : GameTest
         login.passwordInput.text = "guess";
         login.displayNameInput.text = "Eve";
         login.UserAuthentication_Bttn();
+        EngineHost.Step();
         Assert.True(LoginUI.userId == null && LoginUI.userNameField == null);
+        Assert.Equal("MainLogin", Scene);
+        login.passwordInput.text = "pw";
+        login.UserAuthentication_Bttn();
+        Assert.Equal("pw", PlayerPrefs.GetString("UserPassword"));
     }
 }
