@@ -218,7 +218,7 @@ public class SignInTests : GameTest
     }
 
     [Fact]
-    public void EmailSignInRefusesAWrongPasswordAndATakenUserName()
+    public void EmailSignInRefusesAWrongPasswordAndRemembersOnlyCredentialsThatSignIn()
     {
         new RegistrationRequest().SetUserName("ann@mail").SetPassword("pw").SetDisplayName("Ann").Send(null);
         LoginUI login = Launch();
