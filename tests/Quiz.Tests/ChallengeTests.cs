@@ -1,8 +1,6 @@
 using System;
 using System.Collections.Generic;
-using System.Diagnostics;
 using System.Linq;
-using System.Net.Sockets;
 using GameSparks.Api.Requests;
 using UnityEngine;
 using UnityEngine.UI;
@@ -120,13 +118,11 @@ public class ChallengeTests : GameTest
         level.CheckInternetConnection();
         check.CheckInternetConnection();
         EngineHost.Step();
-        TcpListener stalled = Stalled();
-        Stopwatch clock = Stopwatch.StartNew();
-        level.CheckInternetConnection();
-        check.CheckInternetConnection();
-        Assert.True(clock.Elapsed.TotalSeconds < 5);
-        stalled.Stop();
-        EngineHost.Step();
+        Stalled(() =>
+        {
+            level.CheckInternetConnection();
+            check.CheckInternetConnection();
+        });
         Assert.Equal(new[] { "NoFacebookConnect", "NoFacebookConnect", "NoInternet", "NoInternet" },
             canvas.transform.children.Select(c => c.name.Replace("(Clone)", "")));
         Online(true);

@@ -54,13 +54,20 @@ public abstract class GameTest : IDisposable
         System.Net.WebRequest.DefaultWebProxy = new System.Net.WebProxy(proxy);
     }
 
-    /// <summary>Points http_proxy at a port that takes connections and never answers, until stopped.</summary>
-    protected static TcpListener Stalled()
+    /// <summary>
+    /// Runs the host's call while http_proxy points at a port that takes connections and never
+    /// answers: the call must return at once. Then the port closes and a frame runs.
+    /// </summary>
+    protected static void Stalled(Action call)
     {
         TcpListener listener = new TcpListener(IPAddress.Loopback, 0);
         listener.Start();
         Proxy("http://127.0.0.1:" + ((IPEndPoint)listener.LocalEndpoint).Port);
-        return listener;
+        Stopwatch clock = Stopwatch.StartNew();
+        call();
+        Assert.True(clock.Elapsed.TotalSeconds < 5);
+        listener.Stop();
+        EngineHost.Step();
     }
 
     static string StartServer()

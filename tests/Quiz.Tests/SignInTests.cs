@@ -1,7 +1,5 @@
-using System.Diagnostics;
 using System.IO;
 using System.Linq;
-using System.Net.Sockets;
 using Facebook.Unity;
 using GameSparks.Api.Requests;
 using UnityEngine;
@@ -58,13 +56,11 @@ public class SignInTests : GameTest
     [Fact]
     public void J2_LoginScreenShowsNoInternetButtonsOrWelcome()
     {
-        TcpListener stalled = Stalled();
-        Stopwatch clock = Stopwatch.StartNew();
-        Scenes.Start();
-        Scenes.MainLogin();
-        Assert.True(clock.Elapsed.TotalSeconds < 5);
-        stalled.Stop();
-        EngineHost.Step();
+        Stalled(() =>
+        {
+            Scenes.Start();
+            Scenes.MainLogin();
+        });
         Assert.True(Scenes.Find<IsFBConnect>().noInternet.activeSelf);
 
         Online(true);
