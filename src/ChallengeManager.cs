@@ -200,6 +200,8 @@ public class ChallengeManager : MonoBehaviour {
 
 			if(response.HasErrors)
 				{
+				Debug.Log(response.Errors); // We've got problems.
+				invitesTitle.text = "Could not load Open Challenges. Please try again.";
 				}
 			else
 			{

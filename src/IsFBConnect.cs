@@ -61,7 +61,7 @@ public class IsFBConnect : MonoBehaviour {
 					loadingBar.SetActive (true);
 
 				}
-		} else if (SceneManager.GetActiveScene ().name == "main Menu") {
+		} else if (SceneManager.GetActiveScene ().name == "Main Menu") {
 
 			if (!PlayerPrefs.HasKey (facebookFirstTimeDone)) {
 				inviteFriendsBtn.interactable = false;
