@@ -15,7 +15,7 @@ public class BtnTextController : MonoBehaviour
   public Text question,answerTxt1,answerTxt2,answerTxt3,answerTxt4,answer5;
   public static string ans1,ans2,ans3,ans4,ans5,photoNo;
   public static bool starLost;
-  int i,j;
+  int questionIndex, questionsShown;
   string photoMark;
 
   /// <summary>
@@ -38,15 +38,15 @@ public class BtnTextController : MonoBehaviour
     
     // A leading '&' marks a photo question: characters 1 to 4 name the asset and the text starts
     // at index 5. For example, "&0042Who is this?" gives photo 0042. An empty entry throws here.
-    photoMark = ReadFile.qanda[ReadFile.shuffledArray[i], 0].Substring(0,1);
+    photoMark = ReadFile.qanda[ReadFile.shuffledArray[questionIndex], 0].Substring(0,1);
     if(photoMark == "&")
     {
-      question.text = ReadFile.qanda[ReadFile.shuffledArray[i], 0].Substring(5); 
-      photoNo = ReadFile.qanda[ReadFile.shuffledArray[i], 0].Substring(1, 4);
+      question.text = ReadFile.qanda[ReadFile.shuffledArray[questionIndex], 0].Substring(5); 
+      photoNo = ReadFile.qanda[ReadFile.shuffledArray[questionIndex], 0].Substring(1, 4);
     }        
     else
     {
-      question.text = ReadFile.qanda[ReadFile.shuffledArray[i], 0];
+      question.text = ReadFile.qanda[ReadFile.shuffledArray[questionIndex], 0];
       // "-1" means no photo; GetActorPhoto checks for it.
       photoNo = "-1";
     }
@@ -56,32 +56,32 @@ public class BtnTextController : MonoBehaviour
       GetActorPhoto();
     }
 
-    answerTxt1.text = ReadFile.qanda[ReadFile.shuffledArray[i], 1];
-    answerTxt2.text = ReadFile.qanda[ReadFile.shuffledArray[i], 2];
-    answerTxt3.text = ReadFile.qanda[ReadFile.shuffledArray[i], 3];
-    answerTxt4.text = ReadFile.qanda[ReadFile.shuffledArray[i], 4];
-    answer5.text = ReadFile.qanda[ReadFile.shuffledArray[i], 5];
+    answerTxt1.text = ReadFile.qanda[ReadFile.shuffledArray[questionIndex], 1];
+    answerTxt2.text = ReadFile.qanda[ReadFile.shuffledArray[questionIndex], 2];
+    answerTxt3.text = ReadFile.qanda[ReadFile.shuffledArray[questionIndex], 3];
+    answerTxt4.text = ReadFile.qanda[ReadFile.shuffledArray[questionIndex], 4];
+    answer5.text = ReadFile.qanda[ReadFile.shuffledArray[questionIndex], 5];
     ans1 = answerTxt1.text;
     ans2 = answerTxt2.text;
     ans3 = answerTxt3.text;
     ans4 = answerTxt4.text;
     ans5 = answer5.text;
-    // i cycles 0 to 9 through shuffledArray, while j counts every call, so the unit ends on the
-    // eleventh call.
-    i++;
-    j++;
-		if (i> 9) 
+    // questionIndex cycles 0 to 9 through shuffledArray, while questionsShown counts every call,
+    // so the unit ends on the eleventh call.
+    questionIndex++;
+    questionsShown++;
+		if (questionIndex> 9) 
 		{
-			i= 0;	
+			questionIndex= 0;	
 		}
-    if (j > 10)
+    if (questionsShown > 10)
     {
 			unitDoneFlag = true;
       // Unload(false) frees the bundle but keeps textures already loaded from it.
       DownloadPhotoBundle.bundle.Unload(false);
 			
-      // uD is "YES" when this category and unit were already passed (see UnitDone).
-      string uD = PlayerPrefs.GetString (CategorySelect.category + UnitSelect.unit);
+      // unitDoneMark is "YES" when this category and unit were already passed (see UnitDone).
+      string unitDoneMark = PlayerPrefs.GetString (CategorySelect.category + UnitSelect.unit);
       print(ScoreSystem.booster);
       // The booster doubles the score before the thresholds are tested, e.g. 300 becomes 600 and
       // passes.
@@ -105,24 +105,24 @@ public class BtnTextController : MonoBehaviour
 
 				// The new scene loads on the next frame, so tagged objects of this scene are still
 				// found and hidden.
-				GameObject[] test1 = GameObject.FindGameObjectsWithTag ("ToDisable");
+				GameObject[] toDisable = GameObject.FindGameObjectsWithTag ("ToDisable");
 
-				foreach (GameObject T1 in test1) {  
+				foreach (GameObject obj in toDisable) {  
 						
-					T1.SetActive (false);
+					obj.SetActive (false);
 				}
       }
-      else if (CheckAnswer.unitScore >= 500 && uD == "YES")
+      else if (CheckAnswer.unitScore >= 500 && unitDoneMark == "YES")
       {
         SceneManager.LoadScene("Unit Results");
-                GameObject[] test1 = GameObject.FindGameObjectsWithTag ("ToDisable");
+                GameObject[] toDisable = GameObject.FindGameObjectsWithTag ("ToDisable");
 
-				foreach (GameObject T1 in test1) {  
+				foreach (GameObject obj in toDisable) {  
 						
-					T1.SetActive (false);
+					obj.SetActive (false);
 				}
       }
-      else if (CheckAnswer.unitScore >= 500 && CheckAnswer.unitScore < 700 && uD != "YES")
+      else if (CheckAnswer.unitScore >= 500 && CheckAnswer.unitScore < 700 && unitDoneMark != "YES")
       {
         ScoreSystem.score += CheckAnswer.unitScore;
         ScoreSystem.unitsDone++;
@@ -133,14 +133,14 @@ public class BtnTextController : MonoBehaviour
         UnitDone();
         justUnitDone = true;
         SceneManager.LoadScene("Unit Results");
-                GameObject[] test1 = GameObject.FindGameObjectsWithTag ("ToDisable");
+                GameObject[] toDisable = GameObject.FindGameObjectsWithTag ("ToDisable");
 
-				foreach (GameObject T1 in test1) {  
+				foreach (GameObject obj in toDisable) {  
 						
-					T1.SetActive (false);
+					obj.SetActive (false);
 				}
       }
-      else if (CheckAnswer.unitScore >= 700  && CheckAnswer.unitScore < 900 && uD != "YES")
+      else if (CheckAnswer.unitScore >= 700  && CheckAnswer.unitScore < 900 && unitDoneMark != "YES")
       {
         ScoreSystem.score += CheckAnswer.unitScore;
         ScoreSystem.unitsDone++;
@@ -150,14 +150,14 @@ public class BtnTextController : MonoBehaviour
         UnitDone();
         justUnitDone = true;
         SceneManager.LoadScene("Unit Results");
-                GameObject[] test1 = GameObject.FindGameObjectsWithTag ("ToDisable");
+                GameObject[] toDisable = GameObject.FindGameObjectsWithTag ("ToDisable");
 
-				foreach (GameObject T1 in test1) {  
+				foreach (GameObject obj in toDisable) {  
 						
-					T1.SetActive (false);
+					obj.SetActive (false);
 				}
       }
-      else if (CheckAnswer.unitScore >= 900 && uD != "YES")
+      else if (CheckAnswer.unitScore >= 900 && unitDoneMark != "YES")
       {
         ScoreSystem.score += CheckAnswer.unitScore;
         ScoreSystem.unitsDone++;
@@ -167,11 +167,11 @@ public class BtnTextController : MonoBehaviour
         UnitDone();
         justUnitDone = true;
         SceneManager.LoadScene("Unit Results");
-                GameObject[] test1 = GameObject.FindGameObjectsWithTag ("ToDisable");
+                GameObject[] toDisable = GameObject.FindGameObjectsWithTag ("ToDisable");
 
-				foreach (GameObject T1 in test1) {  
+				foreach (GameObject obj in toDisable) {  
 						
-					T1.SetActive (false);
+					obj.SetActive (false);
 				}
       }
 
@@ -267,8 +267,8 @@ public class BtnTextController : MonoBehaviour
   /// </summary>
   void UnitDone()
   {
-    string unit = CategorySelect.category + UnitSelect.unit;
-    PlayerPrefs.SetString(unit, "YES");
+    string unitKey = CategorySelect.category + UnitSelect.unit;
+    PlayerPrefs.SetString(unitKey, "YES");
     PlayerPrefs.Save();
   }
 

@@ -5,15 +5,15 @@ using UnityEngine.UI;
 public class DailyBonus : MonoBehaviour {
     public GameObject dailyBonus, likeToRateUs;
     DateTime lastDatePlayed;
-    TimeSpan isDayPassed;
+    TimeSpan timePassed;
     static bool likeToRateUsShown = false;
 
     void Awake() {
         if (PlayerPrefs.HasKey("LastDate")) {
             lastDatePlayed = Convert.ToDateTime(PlayerPrefs.GetString("LastDate"));
             if (lastDatePlayed != DateTime.Today) {
-                isDayPassed = DateTime.Today - lastDatePlayed;
-                if (Convert.ToInt16(isDayPassed.Days) > 0 && Convert.ToInt16(isDayPassed.Days) < 2) {
+                timePassed = DateTime.Today - lastDatePlayed;
+                if (Convert.ToInt16(timePassed.Days) > 0 && Convert.ToInt16(timePassed.Days) < 2) {
                     dailyBonus.SetActive(true);
                     ScoreSystem.coins += 2;
                     ScoreSystem.Save();

@@ -12,7 +12,7 @@ public class DownloadMoDay : MonoBehaviour {
     private static FacebookDelegate<IShareResult> up;
 
     public void GetMovieofDay() {
-        PlayerPrefs.SetString("seenMOD", GameInit.check1);
+        PlayerPrefs.SetString("seenMOD", GameInit.movieOfDayDate);
         PlayerPrefs.Save();
         UnityEngine.Analytics.Analytics.CustomEvent("MovieOfTheDay");
         movieofDay.SetActive(true);

@@ -18,7 +18,7 @@ public class FunFacts : MonoBehaviour {
 
 	// Use this for initialization
 	void Start () {
-		PlayerPrefs.SetString ("seenNEWS", GameInit.check2);
+		PlayerPrefs.SetString ("seenNEWS", GameInit.newsDate);
 		PlayerPrefs.Save ();
 
 		Analytics.CustomEvent ("NewsAndTrivia");

@@ -27,8 +27,8 @@ public class GameInit : MonoBehaviour {
 	public GameObject bell1;
 	public GameObject bell2;
 
-	public static string check1;
-	public static string check2;
+	public static string movieOfDayDate;
+	public static string newsDate;
 
 	// Use this for initialization
 	void Start () {
@@ -116,17 +116,17 @@ public class GameInit : MonoBehaviour {
 			Debug.Log ("Error reading check file " + w.error);
 
 		} else {
-			string[] ss = w.text.Split("\n"[0]);
+			string[] checkDates = w.text.Split("\n"[0]);
 
-			// ss[0] = modification Quiz check date ss[1] = now news check date
-			check1 = ss [0];
-			check2 = ss [1];
+			// checkDates[0] = film of the day check date checkDates[1] = news check date
+			movieOfDayDate = checkDates [0];
+			newsDate = checkDates [1];
 
 
-			if (ss [0] != PlayerPrefs.GetString ("seenMOD"))
+			if (checkDates [0] != PlayerPrefs.GetString ("seenMOD"))
 				bell1.SetActive (true);
 
-			if (ss [1] != PlayerPrefs.GetString ("seenNEWS"))
+			if (checkDates [1] != PlayerPrefs.GetString ("seenNEWS"))
 				bell2.SetActive (true);
 			
 
@@ -166,13 +166,13 @@ public class GameInit : MonoBehaviour {
 			Debug.Log ("Error .. " + w.error);
 		} else {
 
-			string[] ss = w.text.Split("\n"[0]);
+			string[] saleDetails = w.text.Split("\n"[0]);
 
-			saleofWhat = ss [0];
-			offSale.text = ss [1];
-			eventText.text = ss [2];
+			saleofWhat = saleDetails [0];
+			offSale.text = saleDetails [1];
+			eventText.text = saleDetails [2];
 
-			otherCoins = System.Convert.ToInt16 (ss [3]);
+			otherCoins = System.Convert.ToInt16 (saleDetails [3]);
 
 		}
 	}

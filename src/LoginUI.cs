@@ -152,16 +152,16 @@ public class LoginUI : MonoBehaviour
 	public void FacebookConnect_bttn()
 	{
 		if(!FB.IsInitialized)
-		FB.Init(ConnectGameSparksToGameSparks);
+		FB.Init(ConnectFacebookToGameSparks);
 		else
 		{
 			FB.ActivateApp ();
-			ConnectGameSparksToGameSparks ();
+			ConnectFacebookToGameSparks ();
 			loadingBar.fillAmount = 0.6f;
 		}
 	}
 
-	void ConnectGameSparksToGameSparks()
+	void ConnectFacebookToGameSparks()
 	{
 		if(FB.IsInitialized)
 		{
