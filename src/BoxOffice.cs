@@ -41,9 +41,8 @@ public class BoxOffice : MonoBehaviour
 		{
 			loader.SetActive (false);
 
-      string boxOffice = w.text;
       // The split is on '\n' only, so a CRLF file leaves a trailing '\r' on every entry.
-      string[] boxOfficeLines = boxOffice.Split('\n');
+      string[] boxOfficeLines = w.text.Split('\n');
 
 
       weekend.text = boxOfficeLines[0];

@@ -97,7 +97,7 @@ public class BtnTextController : MonoBehaviour
         ScoreSystem.timeNow = System.DateTime.Now.ToString();
         if (ScoreSystem.stars < 99)
         {
-          starLost = true; ;
+          starLost = true;
           ScoreSystem.stars--;
         }
         ScoreSystem.Save();

@@ -8,9 +8,8 @@ public class Check4Stars : MonoBehaviour
 	// Use this for initialization
 	void Start ()
   {
-    string savedDate = ScoreSystem.timeNow;
-    DateTime dateTime1 = System.Convert.ToDateTime(savedDate);
-    timePassed = DateTime.Now - dateTime1;
+    DateTime starLostTime = Convert.ToDateTime(ScoreSystem.timeNow);
+    timePassed = DateTime.Now - starLostTime;
     if (ScoreSystem.stars < 99)
     {
       // Ten minutes restore one star per check, capped at 3. At 99 or more stars this is skipped.

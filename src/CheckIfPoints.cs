@@ -15,8 +15,8 @@ public class CheckIfPoints : MonoBehaviour {
     // Use this for initialization
     void Start () {
    
-        ColorBlock colorBlock = btnU.GetComponent<Button>().colors;
-        Image img = btnU.GetComponent<Button>().image;
+        ColorBlock colorBlock = btnU.colors;
+        Image img = btnU.image;
 
 
         fileKey = CategorySelect.category + btnU.name;

@@ -13,7 +13,7 @@ public class DailyBonus : MonoBehaviour {
             lastDatePlayed = Convert.ToDateTime(PlayerPrefs.GetString("LastDate"));
             if (lastDatePlayed != DateTime.Today) {
                 timePassed = DateTime.Today - lastDatePlayed;
-                if (Convert.ToInt16(timePassed.Days) > 0 && Convert.ToInt16(timePassed.Days) < 2) {
+                if (timePassed.Days > 0 && timePassed.Days < 2) {
                     dailyBonus.SetActive(true);
                     ScoreSystem.coins += 2;
                     ScoreSystem.Save();
@@ -23,7 +23,7 @@ public class DailyBonus : MonoBehaviour {
         } else {
             PlayerPrefs.SetString("LastDate", DateTime.Today.ToString());
         }
-        if (DateTime.Today.Day.ToString() == "10" && !PlayerPrefs.HasKey("likeToRateUsDone") && !likeToRateUsShown) {
+        if (DateTime.Today.Day == 10 && !PlayerPrefs.HasKey("likeToRateUsDone") && !likeToRateUsShown) {
             likeToRateUsShown = true;
             likeToRateUs.SetActive(true);
         }

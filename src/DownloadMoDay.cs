@@ -34,8 +34,7 @@ public class DownloadMoDay : MonoBehaviour {
             noServer.SetActive(true);
         } else {
             loader.SetActive(false);
-            string date_n_movie = w.text;
-            string[] fileData = date_n_movie.Split('\n');
+            string[] fileData = w.text.Split('\n');
             MovieofDay.text = fileData[0];
             movieURL = fileData[1];
             moviePicFileName = fileData[2];
@@ -62,8 +61,7 @@ public class DownloadMoDay : MonoBehaviour {
             noServer.SetActive(true);
         } else {
             loader.SetActive(false);
-            string m_data = mData.text;
-            movieofdayData.text = m_data;
+            movieofdayData.text = mData.text;
         }
 
     }

@@ -117,8 +117,7 @@ public class DownloadPhotoBundle : MonoBehaviour {
 
 			} else {
 				
-				int Ver = int.Parse (www.text);
-				version = Ver;
+				version = int.Parse (www.text);
 			
 		
 				StartCoroutine (DownloadAndCache ());

@@ -59,7 +59,7 @@ public class Leaderboard : MonoBehaviour {
 							LBEntryPrefab.GetComponent<LeaderboardEntry>().username.text = entry.UserName.ToString();
 							LBEntryPrefab.GetComponent<LeaderboardEntry>().score.text = entry.JSONData["score"].ToString();
 							LBEntryPrefab.GetComponent<LeaderboardEntry>().facebookID = entry.ExternalIds.GetString("FB");
-							GameObject go = Instantiate(LBEntryPrefab) as GameObject;
+							GameObject go = Instantiate(LBEntryPrefab);
 							go.transform.SetParent(content.transform, false);
 							LbEntries.Add(go);
 						}
@@ -106,7 +106,7 @@ public class Leaderboard : MonoBehaviour {
 							LBCoinEntryPrefab.GetComponent<CoinsLBentry>().username.text = entry.UserName.ToString();
 							LBCoinEntryPrefab.GetComponent<CoinsLBentry>().coins.text = entry.JSONData["coins"].ToString();
 							LBCoinEntryPrefab.GetComponent<CoinsLBentry>().facebookID = entry.ExternalIds.GetString("FB");
-							GameObject go = Instantiate(LBCoinEntryPrefab) as GameObject;
+							GameObject go = Instantiate(LBCoinEntryPrefab);
 							go.transform.SetParent(contentCoins.transform, false);
 							LbEntries.Add(go);
 						}

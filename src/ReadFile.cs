@@ -18,8 +18,7 @@ public class ReadFile : MonoBehaviour {
         fileName = CategorySelect.category + UnitSelect.unit;
         fcount = -1;
         TextAsset data = Resources.Load(fileName) as TextAsset;
-        string str = data.text;
-        string[] linedata = str.Split('\n');
+        string[] linedata = data.text.Split('\n');
 
         // Shuffles the display order only; qanda rows stay in file order, so callers index qanda
         // through shuffledArray.

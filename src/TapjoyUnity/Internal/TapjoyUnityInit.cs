@@ -52,19 +52,19 @@ namespace TapjoyUnity.Internal
                 sceneLoaded = (scene, mode) =>
                 {
                     UnityDependency.OnSceneLoaded(
-                        (object) scene, scene.buildIndex, scene.name, scene.path, (int) mode);
+                        scene, scene.buildIndex, scene.name, scene.path, (int) mode);
                 };
 
                 sceneUnloaded = (scene) =>
                 {
                     //sceneUnloaded is called before the scene is actually unloaded, therefore pass it into the TapjoyManager's sceneUnloaded function now.
-                    UnityDependency.OnSceneUnloaded((object) scene, scene.buildIndex, scene.name, scene.path);
+                    UnityDependency.OnSceneUnloaded(scene, scene.buildIndex, scene.name, scene.path);
                 };
 
                 // Lambdas read SceneManager on each call, so counts and scenes are current rather
                 // than captured at setup.
                 sceneCount = () => SceneManager.sceneCount;
-                getSceneAt = (index) => (object) SceneManager.GetSceneAt(index);
+                getSceneAt = (index) => SceneManager.GetSceneAt(index);
 
                 // Subscriptions are kept in static fields, so the same delegate instances stay
                 // referenced for the life of the process.
