@@ -66,7 +66,7 @@ public class CheckAnswer : MonoBehaviour {
 
         if(btnImg1 != null) {
             if (BtnTextController.ans1 == BtnTextController.ans5) {
-                btnImg1.color = new Color(0f / 255f, 0.5f, 0f / 255.0f, 255f / 255f);
+                btnImg1.color = new Color(0f, 0.5f, 0f, 1f);
 
                 correctAns = 1;
                 if (btnFlag) {
@@ -79,7 +79,7 @@ public class CheckAnswer : MonoBehaviour {
                 }
             }
             if (BtnTextController.ans2 == BtnTextController.ans5) {
-                btnImg2.color = new Color(0f / 255f, 0.5f, 0f / 255.0f, 255f / 255f);
+                btnImg2.color = new Color(0f, 0.5f, 0f, 1f);
                 correctAns = 2;
                 if (btnFlag) {
                     if (CategorySelect.category != "actors") {
@@ -89,7 +89,7 @@ public class CheckAnswer : MonoBehaviour {
                 }
             }
             if (BtnTextController.ans3 == BtnTextController.ans5) {
-                btnImg3.color = new Color(0f / 255f, 0.5f, 0f / 255.0f, 255f / 255f);
+                btnImg3.color = new Color(0f, 0.5f, 0f, 1f);
                 correctAns = 3;
                 if (btnFlag) {
                     if (CategorySelect.category != "actors") {
@@ -99,7 +99,7 @@ public class CheckAnswer : MonoBehaviour {
                 }
             }
             if (BtnTextController.ans4 == BtnTextController.ans5) {
-                btnImg4.color = new Color(0f / 255f, 0.5f, 0f / 255.0f, 255f / 255f);
+                btnImg4.color = new Color(0f, 0.5f, 0f, 1f);
                 correctAns = 4;
 
                 if (btnFlag) {
@@ -116,10 +116,10 @@ public class CheckAnswer : MonoBehaviour {
         loopCounter++;
         btnFlag = true;
 
-        btnImg1.color = new Color (255f/ 255.0f, 0.39f, 0f/255.0f,255f / 255.0f);
-        btnImg2.color = new Color(255f / 255.0f, 0.39f, 0f / 255.0f, 255f / 255.0f);
-        btnImg3.color = new Color(255f / 255.0f, 0.39f, 0f / 255.0f, 255f /255.0f);
-        btnImg4.color = new Color(255f / 255f, 0.39f, 0f / 255.0f, 255f / 255.0f);
+        btnImg1.color = new Color(1f, 0.39f, 0f, 1f);
+        btnImg2.color = new Color(1f, 0.39f, 0f, 1f);
+        btnImg3.color = new Color(1f, 0.39f, 0f, 1f);
+        btnImg4.color = new Color(1f, 0.39f, 0f, 1f);
 
         circularCountDown.fillAmount = 1.0f;
         btnPressed = false;
@@ -206,16 +206,16 @@ public class CheckAnswer : MonoBehaviour {
             sq [sqCounter].sprite = redBox;
 
             if (buttonPressed == "AnswerBtn1") {
-                btnImg1.color = new Color(255.0f / 255.0f, 0.0f/255f,0f/255.0f, 255.0f / 255.0f);;
+                btnImg1.color = Color.red;
             }
             if  (buttonPressed == "AnswerBtn2") {
-                btnImg2.color = new Color(255.0f / 255.0f, 0.0f/255f,0f/255.0f, 255.0f / 255.0f);;
+                btnImg2.color = Color.red;
             }
             if  (buttonPressed == "AnswerBtn3") {
-                btnImg3.color = new Color(255.0f / 255.0f, 0.0f/255f,0f/255.0f, 255.0f / 255.0f);;
+                btnImg3.color = Color.red;
             }
             if  (buttonPressed == "AnswerBtn4") {
-                btnImg4.color = new Color(255.0f / 255.0f, 0.0f/255f,0f/255.0f, 255.0f / 255.0f);;
+                btnImg4.color = Color.red;
             }
 
         }
