@@ -8,8 +8,8 @@ public class Check4Stars : MonoBehaviour
 	// Use this for initialization
 	void Start ()
   {
-    DateTime starLostTime = Convert.ToDateTime(ScoreSystem.timeNow);
-    timePassed = DateTime.Now - starLostTime;
+    DateTime timerStart = Convert.ToDateTime(ScoreSystem.timeNow);
+    timePassed = DateTime.Now - timerStart;
     if (ScoreSystem.stars < 99)
     {
       // Ten minutes restore one star per check, capped at 3. At 99 or more stars this is skipped.
