@@ -65,7 +65,7 @@ public class ChallengeTests : GameTest
     }
 
     [Fact]
-    public void J16_FriendChallengeReachesTheFriendsInvites()
+    public void FriendChallengeReachesTheFriendsInvites()
     {
         LoginUI login = Scenes.MainLogin();
         login.displayNameInput.text = "Ann";
@@ -110,7 +110,7 @@ public class ChallengeTests : GameTest
     }
 
     [Fact]
-    public void J16_WithoutInternetOrFacebookAPopupOpensOnTheCanvas()
+    public void WithoutInternetOrFacebookAPopupOpensOnTheCanvas()
     {
         Canvas canvas = Scenes.Add<Canvas>("Canvas");
         LevelManager level = Scenes.Add<LevelManager>("LevelManager", l => l.parent = canvas);
@@ -133,7 +133,7 @@ public class ChallengeTests : GameTest
     }
 
     [Fact]
-    public void J16_MatchShowsTheCategoryAndPlayersAndRematches()
+    public void MatchShowsTheCategoryAndPlayersAndRematches()
     {
         string ann = Register("Ann");
         SignIn("Bob");
@@ -161,7 +161,7 @@ public class ChallengeTests : GameTest
     }
 
     [Fact]
-    public void J17_OpenChallengesArePublishedAndFoundByOthers()
+    public void OpenChallengesArePublishedAndFoundByOthers()
     {
         SignIn("Ann");
         Scenes.Find<LevelManager>().Player1forPlayOthers();
@@ -199,7 +199,7 @@ public class ChallengeTests : GameTest
     }
 
     [Fact]
-    public void J17_AlonePlayerSeesNoticesAndRematchesOpenPlay()
+    public void AlonePlayerSeesNoticesAndRematchesOpenPlay()
     {
         SignIn("Ann");
         Go("PreMultiplay");

@@ -55,7 +55,7 @@ public class MenuTests : GameTest
     });
 
     [Fact]
-    public void J7_ServerSaleShowsInTheMenuAndBuyingItAddsItsCoins()
+    public void ServerSaleShowsInTheMenuAndBuyingItAddsItsCoins()
     {
         Scenes.MainLogin();
         EngineHost.Run(0.2f);
@@ -75,7 +75,7 @@ public class MenuTests : GameTest
     }
 
     [Fact]
-    public void J7_BellsRingUntilTheNewsAndTheFilmOfTheDayAreSeen()
+    public void BellsRingUntilTheNewsAndTheFilmOfTheDayAreSeen()
     {
         Go("Main Menu");
         Assert.NotNull(GameObject.Find("Bell1"));
@@ -96,7 +96,7 @@ public class MenuTests : GameTest
     }
 
     [Fact]
-    public void J7_PushesShowTheGiftOrOpenChallengesOrNews()
+    public void PushesShowTheGiftOrOpenChallengesOrNews()
     {
         Tap("gift");
         Scenes.MainLogin();
@@ -142,7 +142,7 @@ public class MenuTests : GameTest
     }
 
     [Fact]
-    public void J8_PlayedYesterdayGivesTwoCoinsAndRateUsOnlyOnThe10th()
+    public void PlayedYesterdayGivesTwoCoinsAndRateUsOnlyOnThe10th()
     {
         PlayerPrefs.SetString("LastDate", DateTime.Today.AddDays(-1).ToString());
         Scenes.Add<ResetScore>("ResetScore").RateUs();
@@ -161,7 +161,7 @@ public class MenuTests : GameTest
     }
 
     [Fact]
-    public void J18_BoxOfficeShowsTheWeekendAndTenFilmsWithTakings()
+    public void BoxOfficeShowsTheWeekendAndTenFilmsWithTakings()
     {
         BoxOffice box = Box();
         EngineHost.Run(0.2f);
@@ -173,7 +173,7 @@ public class MenuTests : GameTest
     }
 
     [Fact]
-    public void J19_FunFactsShowsTheFactTheDateAndFiveNews()
+    public void FunFactsShowsTheFactTheDateAndFiveNews()
     {
         Go("FunFacts");
         FunFacts facts = News();
@@ -186,7 +186,7 @@ public class MenuTests : GameTest
     }
 
     [Fact]
-    public void J20_FilmOfTheDayShowsTitleDataPictureAndBuysAndShares()
+    public void FilmOfTheDayShowsTitleDataPictureAndBuysAndShares()
     {
         DownloadMoDay mod = Mod();
         mod.GetMovieofDay();
@@ -207,7 +207,7 @@ public class MenuTests : GameTest
     }
 
     [Fact]
-    public void J21_PurchasesGiveTheirRewards()
+    public void PurchasesGiveTheirRewards()
     {
         Sound();
         ChrIAP iap = Scenes.Add<ChrIAP>("ChrIAP", c => c.coinExposion = Scenes.Add<ParticleSystem>("CoinExplosion"));
@@ -227,7 +227,7 @@ public class MenuTests : GameTest
     }
 
     [Fact]
-    public void J23_SharingAndLinksOpenTheirPagesAndPostToFacebook()
+    public void SharingAndLinksOpenTheirPagesAndPostToFacebook()
     {
         ScoreSystem.score = 1200;
         TwitterPost twitter = Scenes.Add<TwitterPost>("TwitterPost");

@@ -50,7 +50,7 @@ public class PlayTests : GameTest
     }
 
     [Fact]
-    public void J9_LeavingAUnitCostsAStarAndNoStarsMeansNoPlay()
+    public void LeavingAUnitCostsAStarAndNoStarsMeansNoPlay()
     {
         Sound();
         ScoreSystem.stars = 2;
@@ -97,7 +97,7 @@ public class PlayTests : GameTest
     }
 
     [Fact]
-    public void J10_ABoughtBoosterRunsSixtyMinutesWithItsCountdown()
+    public void ABoughtBoosterRunsSixtyMinutesWithItsCountdown()
     {
         Scenes.Add<LoginUI>("LoginUI", l => l.loadingBar = Scenes.Add<Image>("LoadingBar"));
         Scenes.Add<ChrIAP>("ChrIAP").BoosterBought();
@@ -122,7 +122,7 @@ public class PlayTests : GameTest
     }
 
     [Fact]
-    public void J11_ChoosingACategoryAndUnitShowsTitleLocksLabelsAndWarnings()
+    public void ChoosingACategoryAndUnitShowsTitleLocksLabelsAndWarnings()
     {
         ScoreSystem.coins = 200;
         PlayerPrefs.SetString("quotes02", "YES");
@@ -170,7 +170,7 @@ public class PlayTests : GameTest
     }
 
     [Fact]
-    public void J12_TheCountdownDownloadsTheUnitsPhotosThenStartsIt()
+    public void TheCountdownDownloadsTheUnitsPhotosThenStartsIt()
     {
         foreach ((string category, string photo, string play) in new[] { ("directors", "0120", "Play Scene"), ("actors", "0101", "PlayActors") })
         {
@@ -200,7 +200,7 @@ public class PlayTests : GameTest
     }
 
     [Fact]
-    public void J13_AnswersShowGreenOrRedAndScoreByTimeLeft()
+    public void AnswersShowGreenOrRedAndScoreByTimeLeft()
     {
         AudioSource sfx = Sound().efxSource;
         BtnTextController actors = Unit("actors", "PlayActors");
@@ -270,7 +270,7 @@ public class PlayTests : GameTest
     }
 
     [Fact]
-    public void J14_PassingANewUnitPaysAndShowsTheResults()
+    public void PassingANewUnitPaysAndShowsTheResults()
     {
         Scenes.Add<GoogleLoader>("GoogleLoader");
         Sound();
@@ -294,7 +294,7 @@ public class PlayTests : GameTest
     }
 
     [Fact]
-    public void J15_AchievementsOpenUpToTheUnitsDone()
+    public void AchievementsOpenUpToTheUnitsDone()
     {
         ScoreSystem.unitsDone = 20;
         Button[] buttons = Enumerable.Range(1, 5).Select(n => Scenes.Add<Button>("Ach" + n, b => b.interactable = false)).ToArray();

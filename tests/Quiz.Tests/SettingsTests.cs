@@ -15,7 +15,7 @@ public class SettingsTests : GameTest
     });
 
     [Fact]
-    public void J22_MenuShowsAnInterstitialBannersAndMusic()
+    public void MenuShowsAnInterstitialBannersAndMusic()
     {
         Scenes.MainLogin();
         Go("Main Menu");
@@ -32,7 +32,7 @@ public class SettingsTests : GameTest
     }
 
     [Fact]
-    public void J22_NoAdsSoundOffAndOneSoundManager()
+    public void NoAdsSoundOffAndOneSoundManager()
     {
         ScoreSystem.noAds = true;
         Scenes.MainLogin();
@@ -53,7 +53,7 @@ public class SettingsTests : GameTest
     }
 
     [Fact]
-    public void J24_RestoreBringsBackScoreAndCoinsFromTheLeaderboards()
+    public void RestoreBringsBackScoreAndCoinsFromTheLeaderboards()
     {
         LoginUI login = Scenes.MainLogin();
         login.displayNameInput.text = "Ann";
@@ -78,7 +78,7 @@ public class SettingsTests : GameTest
     }
 
     [Fact]
-    public void J24_ResetZeroesProgressAndTheEndQuits()
+    public void ResetZeroesProgressAndTheEndQuits()
     {
         ResetScore reset = Reset();
         reset.GetRank();
@@ -97,7 +97,7 @@ public class SettingsTests : GameTest
     }
 
     [Fact]
-    public void J24_MenuButtonsPanelsAndLoaders()
+    public void MenuButtonsPanelsAndLoaders()
     {
         LevelManager level = Scenes.Add<LevelManager>("LevelManager", l => l.instuctionsCanv = Scenes.Hidden("Instructions"));
         Instructions pages = Scenes.Add<Instructions>("Pages", i =>
@@ -136,7 +136,7 @@ public class SettingsTests : GameTest
     }
 
     [Fact]
-    public void J25_PlatformsStartAndANotificationIsPosted()
+    public void PlatformsStartAndANotificationIsPosted()
     {
         Scenes.MainLogin();
         Assert.IsType<GooglePlayGames.PlayGamesPlatform>(Social.Active);

@@ -17,7 +17,7 @@ public class SignInTests : GameTest
     }
 
     [Fact]
-    public void J1_FirstRunGivesThreeStarsAndProgressIsKept()
+    public void FirstRunGivesThreeStarsAndProgressIsKept()
     {
         Scenes.Add<FirstTimePlay>("FirstTimePlay");
         ScoreSystem.stars = 0;
@@ -54,7 +54,7 @@ public class SignInTests : GameTest
     }
 
     [Fact]
-    public void J2_LoginScreenShowsNoInternetButtonsOrWelcome()
+    public void LoginScreenShowsNoInternetButtonsOrWelcome()
     {
         Stalled(() =>
         {
@@ -90,7 +90,7 @@ public class SignInTests : GameTest
     }
 
     [Fact]
-    public void J3_EmailSignInRegistersThenSignsInWithRememberedCredentials()
+    public void EmailSignInRegistersThenSignsInWithRememberedCredentials()
     {
         LoginUI login = Launch();
         login.LoginWithEmailBtn();
@@ -115,7 +115,7 @@ public class SignInTests : GameTest
     }
 
     [Fact]
-    public void J4_DeviceSignInAsksForANameThenSignsIn()
+    public void DeviceSignInAsksForANameThenSignsIn()
     {
         LoginUI login = Launch();
         login.DevAuthCheckifName();
@@ -131,7 +131,7 @@ public class SignInTests : GameTest
     }
 
     [Fact]
-    public void J5_FacebookConnectGivesTenCoinsOnceAndOpensTheMainMenu()
+    public void FacebookConnectGivesTenCoinsOnceAndOpensTheMainMenu()
     {
         Launch().FacebookConnect_bttn();
         Assert.Equal(10, ScoreSystem.coins);
@@ -167,7 +167,7 @@ public class SignInTests : GameTest
     }
 
     [Fact]
-    public void J6_SavePostsOnceSignedInAndLeaderboardsListThePlayers()
+    public void SavePostsOnceSignedInAndLeaderboardsListThePlayers()
     {
         new RegistrationRequest().SetUserName("bob").SetPassword("pw").SetDisplayName("Bob").Send(null);
         FB.LogInWithReadPermissions();

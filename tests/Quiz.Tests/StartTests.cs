@@ -6,7 +6,7 @@ using Xunit;
 public class StartTests : GameTest
 {
     [Fact]
-    public void J0_ExampleSignsInPlaysAUnitAndPrintsTheResults()
+    public void ExampleSignsInPlaysAUnitAndPrintsTheResults()
     {
         StringWriter output = new StringWriter();
         Console.SetOut(output);
