@@ -1,6 +1,5 @@
 using UnityEngine;
 using UnityEngine.UI;
-using System.Collections.Generic;
 
 public class CheckIfPoints : MonoBehaviour {
 
@@ -10,7 +9,6 @@ public class CheckIfPoints : MonoBehaviour {
     public static string fileKey;
     bool unitDisabled = false;
     public Sprite unitDoneImage;
-    private static Dictionary<string, int> uo;
 
     // Use this for initialization
     void Start () {

@@ -9,8 +9,6 @@ public class DownloadMoDay : MonoBehaviour {
     string  movieURL, moviePicFileName;
     public RawImage movieodPic;
 
-    private static FacebookDelegate<IShareResult> up;
-
     public void GetMovieofDay() {
         PlayerPrefs.SetString("seenMOD", GameInit.movieOfDayDate);
         PlayerPrefs.Save();

@@ -1,11 +1,9 @@
 using UnityEngine;
 using UnityEngine.UI;
-using System.Collections.Generic;
 
 public class GetCategoryUnit : MonoBehaviour {
 	public Text categoryUnit;
 
-	private static Dictionary<string, int> ut;
 		
 
 	// Use this for initialization
