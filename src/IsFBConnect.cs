@@ -1,7 +1,6 @@
 using UnityEngine;
 using UnityEngine.UI;
 using UnityEngine.SceneManagement;
-using System.Threading.Tasks;
 
 public class IsFBConnect : MonoBehaviour {
 
@@ -24,7 +23,7 @@ public class IsFBConnect : MonoBehaviour {
 		// If have internet connection and GameSparks loaded
 		// And it is login screen fire up facebook login stuff
 		if (SceneManager.GetActiveScene ().name == "MainLogin") {
-			if (!await CheckForInternetConnection ()) {
+			if (!await CheckInternet.CheckForInternetConnection ()) {
 
 				noInternet.SetActive (true);
 				facebookBtn.SetActive (false);
@@ -70,20 +69,6 @@ public class IsFBConnect : MonoBehaviour {
 			}
 
 		}
-	}
-	// Check Internet Connection
-	private async Task<bool> CheckForInternetConnection()
-	{
-		try
-		{
-			using (var client = new System.Net.WebClient())
-			using (await client.OpenReadTaskAsync("http://www.google.com"))
-				return true;
-		}
-		catch
-		{
-			return false;
-		} 
 	}
 
 

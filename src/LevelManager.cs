@@ -3,7 +3,6 @@ using System.Collections;
 using UnityEngine.SceneManagement;
 using UTNotifications;
 using System.Collections.Generic;
-using System.Threading.Tasks;
 using UnityEngine.UI;
 using UnityEngine.Analytics;
 using Facebook.Unity;
@@ -140,7 +139,7 @@ public class LevelManager : MonoBehaviour {
 
 	
 
-		if (!await CheckForInternetConnection()) {
+		if (!await CheckInternet.CheckForInternetConnection()) {
 		
 			var NoInternetCon = (GameObject)Instantiate (Resources.Load ("NoInternet", typeof(GameObject)));
 			NoInternetCon.transform.SetParent (parent.transform, false);
@@ -159,21 +158,6 @@ public class LevelManager : MonoBehaviour {
 
 
 		}
-	}
-
-	// Check Internet Connection
-	async Task<bool> CheckForInternetConnection()
-	{
-		try
-		{
-			using (var client = new System.Net.WebClient())
-			using (await client.OpenReadTaskAsync("http://www.google.com"))
-				return true;
-		}
-		catch
-		{
-			return false;
-		} 
 	}
 
 	IEnumerator WaitSeconds() {
